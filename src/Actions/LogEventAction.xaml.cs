@@ -1,0 +1,16 @@
+using System.Drawing;
+
+using BelveNex.Plugins.UI;
+using BelveNex.Resources.Plugins.SystemPlugin;
+
+namespace BelveNex.Plugins.SystemPlugin.UI.Actions
+{
+    [ActionPresentation(Presents=typeof(BelveNex.Plugins.SystemPlugin.Actions.LogEventAction))]
+    public class LogEventPresentation : ActionPresentation
+    {
+        public override System.Drawing.Icon ActionIcon16 { get { return IconHelper.GetSize16(R.ActionEventLog); } }
+        public override System.Drawing.Icon ActionIcon32 { get { return IconHelper.GetSize32(R.ActionEventLog); } }
+        public override System.Drawing.Icon ActionIcon48 { get { return IconHelper.GetSize48(R.ActionEventLog); } }
+        public override System.Drawing.Icon ActionIcon64 { get { return IconHelper.GetSize64(R.ActionEventLog); } }
+    }
+}

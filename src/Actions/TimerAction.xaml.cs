@@ -1,0 +1,15 @@
+using BelveNex.Plugins.UI;
+using BelveNex.Resources.Plugins.SystemPlugin;
+using System.Drawing;
+
+namespace BelveNex.Plugins.SystemPlugin.UI.Actions
+{
+    [ActionPresentation(Presents=typeof(BelveNex.Plugins.SystemPlugin.Actions.TimerAction))]
+    public class TimerPresentation : ActionPresentation
+    {
+        public override System.Drawing.Icon ActionIcon16 { get { return IconHelper.GetSize16(R.ActionTimer); } }
+        public override System.Drawing.Icon ActionIcon32 { get { return IconHelper.GetSize32(R.ActionTimer); } }
+        public override System.Drawing.Icon ActionIcon48 { get { return IconHelper.GetSize48(R.ActionTimer); } }
+        public override System.Drawing.Icon ActionIcon64 { get { return IconHelper.GetSize64(R.ActionTimer); } }
+    }
+}

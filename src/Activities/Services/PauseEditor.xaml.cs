@@ -1,0 +1,126 @@
+using System.Windows;
+using System.Windows.Controls;
+using BelveNex.Plugins.SystemPlugin.Binders.Services;
+using BelveNex.Plugins.UI;
+using BelveNex.Plugins.UI.WPF;
+using BelveNex.Plugins.UI.WPF.Controls;
+using BelveNex.Resources.Plugins;
+using BelveNex.Resources.Plugins.SystemPlugin;
+using BelveNex.Plugins.SystemPlugin.Activities.Services;
+
+namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Services
+{
+    /// <summary>
+    /// Interaction logic for PauseEditor.xaml
+    /// </summary>
+    [ActivityPresentation(Presents = typeof(PauseActivity))]
+    public partial class PauseEditor : ActivityPropertyPane
+    {
+        /// <summary>
+        /// Handlers are attached after InitializeComponent so the named controls they read already
+        /// exist when any of them runs.
+        /// </summary>
+        public PauseEditor()
+        {
+            InitializeComponent();
+
+            EditorInitialized += PauseEditor_ActivityInitializing;
+            ActivityChanged += PauseEditor_ActivityChanged;
+            ActivityValidating += ServicesProperty_ActivityValidating;
+
+            ActivityChanging += PauseEditor_ActivityChanging;
+        }
+
+        #region Properties
+
+        public PauseBinder Binder
+        {
+            get
+            {
+                return DataContext as PauseBinder;
+            }
+            set
+            {
+                DataContext = value;
+            }
+        }
+        #endregion Properties
+
+        private void PauseEditor_ActivityInitializing(object sender, EditorInitializedEventArgs args)
+        { }
+
+        private void PauseEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        {
+            // The password box has no binding, so its text is copied into the binder by hand
+            // before saving; without this the saved password would be stale.
+            Binder.RemotePassword = txtPassword.Password;
+            Binder.Save(args.Parameters, this);
+        }
+
+        private void PauseEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        {
+            // The binder becomes the DataContext, so every bound control, including rbRemote
+            // through UseRemote, follows the newly selected activity.
+            Binder = args.Binder as PauseBinder;
+            // The password is pushed into the box by hand for the same reason it is read back by
+            // hand when saving.
+            txtPassword.Password = Binder.RemotePassword;
+
+            if (Binder.UseRemote)
+                expRemote.IsExpanded = true;
+        }
+
+        private void ServicesProperty_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        {
+            // Starts invalid so that every early return leaves the activity rejected; only passing
+            // all checks reaches the true at the end.
+            args.IsValid = false;
+            if (!Validate(cmbServiceName, !string.IsNullOrWhiteSpace(cmbServiceName.Text), R.SpecifyServiceName))
+                return;
+
+            bool? remote = rbRemote.IsChecked;
+            // A null IsChecked gives false from GetValueOrDefault, so the null test adds nothing;
+            // remote fields are checked only when Remote is chosen.
+            if (remote.GetValueOrDefault() && remote != null)
+            {
+                if (!Validate(txtMachineName, !string.IsNullOrWhiteSpace(txtMachineName.Text), R.SpecifyMachineName))
+                    return;
+                if (!Validate(txtDomainName, !string.IsNullOrWhiteSpace(txtDomainName.Text), R.SpecifyDomainName))
+                    return;
+                if (!Validate(txtUsername, !string.IsNullOrWhiteSpace(txtUsername.Text), R.SpecifyUsername))
+                    return;
+                if (!Validate(txtPassword, !string.IsNullOrWhiteSpace(txtPassword.Password), R.SpecifyPassword))
+                    return;
+            }
+
+            args.IsValid = true;
+        }
+
+        private void Locality_Toggled(object sender, RoutedEventArgs e)
+        {
+            var remote = rbRemote.IsChecked;
+            bool isRemote = (remote.GetValueOrDefault() && remote != null);
+
+            grRemote.IsEnabled = isRemote;
+            // Show devices is only offered for the local computer; choosing remote also clears it
+            // so no hidden choice is saved.
+            cbShowDevices.IsEnabled = !isRemote;
+
+            if (isRemote) cbShowDevices.IsChecked = false;
+        }
+
+        private void cmbServiceName_DropDownOpened(object sender, RoutedEventArgs e)
+        {
+            // Rebuilding the list can reset the editable text, so the typed name is kept and put
+            // back afterwards.
+            var firstValue = cmbServiceName.Text;
+
+            // The current password is handed over before the rebuild so a remote list is fetched
+            // with the credentials as typed.
+            Binder.RemotePassword = txtPassword.Password;
+            Binder.RebuildServiceList();
+
+            cmbServiceName.Text = firstValue;
+        }
+    }
+}
