@@ -1,5 +1,4 @@
 using Microsoft.Win32;
-using BelveNex.Utilities.UI;
 
 namespace BelveNex.Plugins.SystemPlugin.UI.Controls
 {

@@ -1,5 +1,4 @@
 using System.Windows;
-using BelveNex.Common.Utilities;
 using BelveNex.Plugins.SystemPlugin.Binders.LogEvent;
 using BelveNex.Plugins.UI;
 using BelveNex.Plugins.UI.WPF;

@@ -1,5 +1,4 @@
 using System.Windows;
-using BelveNex.Common.Utilities;
 using BelveNex.Plugins.SystemPlugin.Activities.Printer;
 using BelveNex.Plugins.SystemPlugin.Binders.Printer;
 using BelveNex.Plugins.UI;

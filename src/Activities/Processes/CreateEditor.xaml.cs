@@ -8,7 +8,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
     using BelveNex.Plugins.SystemPlugin.Actions;
     using BelveNex.Plugins.SystemPlugin.Activities.Processes;
     using BelveNex.Plugins.SystemPlugin.Binders.Processes;
-    using BelveNex.Plugins.SystemPlugin.UI.Dialogs;
+    using BelveNex.Plugins.SystemPlugin.UI.Dialog;
     using BelveNex.Plugins.UI;
     using BelveNex.Plugins.UI.WPF;
 

@@ -1,7 +1,6 @@
 using BelveNex.Plugins.SystemPlugin.Activities.Run;
 using BelveNex.Plugins.SystemPlugin.Actions.Run;
 using BelveNex.Plugins.SystemPlugin.Binders.Run;
-using BelveNex.Plugins.SystemPlugin.UI.Framework.Impl;
 using BelveNex.Resources.Plugins.SystemPlugin;
 using BelveNex.Plugins.UI;
 using BelveNex.Plugins.UI.WPF;

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Microsoft.Win32;
 using System.IO;
-using BelveNex.Plugins.System.Com;
 using BelveNex.Resources.Plugins.SystemPlugin;
 
 namespace BelveNex.Plugins.SystemPlugin.UI.Run.StartMenu
