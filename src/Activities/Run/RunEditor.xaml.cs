@@ -153,7 +153,9 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Run
             txtStartupFolder.Text = parameters.GetString("DEFAULTFOLDER");
 
             // WAITFORINPUT defaults to true, so a missing key means wait for input. WAITFOREND is
-            // checked afterwards, so it wins if both are set.
+            // checked afterwards, so it wins if both are set. The pane serves step after step, so
+            // the default is set first.
+            rbWaitInput.IsChecked = true;
             if (!parameters.GetBoolean("WAITFORINPUT", true))
                 rbWaitNo.IsChecked = true;
             if (parameters.GetBoolean("WAITFOREND"))
@@ -178,7 +180,8 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Run
             cbPopulateWinTitle.IsChecked = !string.IsNullOrEmpty(cmbPopulateWinTitle.Text = str = parameters.GetString("WINDOWTITLEVARIABLE"));
 
             // DOS is applied after ASEXPLORER, so DOS wins if an activity has both. With neither
-            // key present, the Plain default from initialization stays.
+            // key present, the run type is Plain.
+            cmbRunAppAs.SelectedValue = ApplicationRunType.Plain;
             if (parameters.Has("ASEXPLORER"))
                 cmbRunAppAs.SelectedValue = ApplicationRunType.AsExplorer;
             if (parameters.Has("DOS"))
