@@ -55,7 +55,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Run.StartMenu
                     mFileName = path,
                     mLabel = System.IO.Path.GetFileNameWithoutExtension(path),
                     mPath = link.TargetPath,
-                    mArguments = link.Arguments,
+                    mArguments = string.IsNullOrEmpty(link.Arguments) ? null : link.Arguments,
                     mWorkingDirectory = link.WorkingDirectory,
                     mWindowStyle = (SW)link.WindowStyle
                 };
@@ -78,6 +78,9 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Run.StartMenu
             get { return mPath; }
         }
 
+        /// <summary>
+        /// Gets the shortcut's arguments; null when it has none.
+        /// </summary>
         public string Arguments
         {
             get { return mArguments; }
