@@ -72,6 +72,7 @@ namespace BelveNex.Plugins.SystemPlugin.Example
             Button cancel = new Button { Content = "Cancel", IsCancel = true };
             ok.Click += delegate
             {
+                ok.Focus(); // a text box hands its value to its binding as it loses the focus
                 if (!panes.All(p => p.RaiseActivityValidating()))
                     return;
                 AmlParam saved = new AmlParam();
