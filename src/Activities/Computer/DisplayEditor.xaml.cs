@@ -187,7 +187,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
 
         private void sliVolumeScale_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {       
-            string z = Tricker.Content.ToString();
+            string z = e.NewValue.ToString();
             try
             {
                 cmbWidth.Text = myWidht[Convert.ToInt32(z) - 1].ToString();             

@@ -51,13 +51,13 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
             {
                 if (!Validate(txtRemoteMachine,
                     !string.IsNullOrEmpty(txtRemoteMachine.Text),
-                    Resources.Plugins.SystemPlugin.R.ErrorMsmqMissingMachineName))
+                    BelveNex.Resources.Plugins.SystemPlugin.R.ErrorMsmqMissingMachineName))
                     return;
                 if (Binder.IsPrompt)
                 {                    
                     if (!Validate(txtTime,
                         !string.IsNullOrEmpty(txtTime.Text),
-                            Resources.Plugins.SystemPlugin.R.ErrorMsmqMissingdelaytime))
+                            BelveNex.Resources.Plugins.SystemPlugin.R.ErrorMsmqMissingdelaytime))
                         return;
                 }
             }

@@ -51,10 +51,10 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
             //validate when save
             args.IsValid = false;
             if (!Validate(txtPort, !string.IsNullOrEmpty(txtPort.Text),
-                Resources.Plugins.SystemPlugin.R.ErrorPortEmpty))
+                BelveNex.Resources.Plugins.SystemPlugin.R.ErrorPortEmpty))
                 return;
             if (!Validate(cmbTimeServer, !string.IsNullOrEmpty(cmbTimeServer.Text),
-                Resources.Plugins.SystemPlugin.R.ErrorTimeServerEmpty))
+                BelveNex.Resources.Plugins.SystemPlugin.R.ErrorTimeServerEmpty))
                 return;
             args.IsValid = true;
         }
