@@ -50,13 +50,13 @@ namespace BelveNex.Plugins.SystemPlugin.Binders.Computer
             set { SetProperty(ref mFrequency, value); }
         }
 
-        public string Width
+        public string DisplayWidth
         {
             get { return mWidth; }
             set { SetProperty(ref mWidth, value); }
         }
 
-        public string Height
+        public string DisplayHeight
         {
             get { return mHeight; }
             set { SetProperty(ref mHeight, value); }
