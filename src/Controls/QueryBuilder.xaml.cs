@@ -703,9 +703,6 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
             gdNamespace_Cursor = "Arrow";
             UINamespace_State = state.Done;
             bwcheckStatus();
-            // WQL is cleared after the namespace scan, so any WQL handed in through the
-            // constructor is overwritten once enumeration ends.
-            this.WQL = String.Empty;
             if (b)
             {
                 NamespaceStatus = "Namespace: (" + Namespaces.Count + ")";
@@ -1209,23 +1206,15 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
         private void listValue_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // The WHERE clause is rebuilt from scratch on every selection change. Each selected
-            // ValueItem's Child text is appended as a condition, so picking two values gives
-            // "WHERE a = 1 AND b = 'x'".
-            WQL = "SELECT * \r\n\tFROM " + Class + "\r\n\tWHERE ";
-            if (listValue.SelectedItems == null)
+            // ValueItem's Child text is joined in as a condition, so picking two values gives
+            // "WHERE a = 1 AND b = 'x'"; with no value selected the query has no WHERE.
+            WQL = "SELECT * \r\n\tFROM " + Class;
+            if (listValue.SelectedItems.Count == 0)
             {
                 return;
             }
             string delsym = "\r\n\tAND ";
-            foreach (ValueItem prop in listValue.SelectedItems)
-            {
-                WQL += prop.Child + delsym;
-            }
-            // TrimEnd strips any trailing run of the characters in the separator set (CR, LF, tab,
-            // space, A, N, D), not the separator as a whole string. A condition value that ends in
-            // one of those characters, such as a number or name ending in N or D, loses that
-            // ending along with the trailing separator.
-            WQL = WQL.TrimEnd(delsym.ToCharArray());
+            WQL += "\r\n\tWHERE " + String.Join(delsym, listValue.SelectedItems.Cast<ValueItem>().Select(prop => prop.Child));
         }
         #endregion Query Value
 
