@@ -49,7 +49,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
         {
             SystemManager manager;
             if (this.Binder.Locality == ProcessLocality.Remote)
-                manager = new RemoteManager(this.Binder.RemoteMachine, this.Binder.RemoteDomain, this.Binder.RemoteUsername, this.Binder.RemotePassword);
+                manager = new RemoteManager(this.Binder.RemoteMachine, this.Binder.RemoteDomain, this.Binder.RemoteUsername, this.txtPassword.Password);
             else
                 manager = new LocalManager();
 

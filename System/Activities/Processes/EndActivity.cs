@@ -1,0 +1,10 @@
+using BelveNex.Plugins.SystemPlugin.Actions;
+using BelveNex.Plugins.SystemPlugin.Binders.Processes;
+
+namespace BelveNex.Plugins.SystemPlugin.Activities.Processes
+{
+    [Activity(Action = typeof(ProcessesAction), Binder = typeof(EndBinder))]
+    public class EndActivity
+    {
+    }
+}
