@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -91,10 +92,15 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
             Assert.True(loaded.UseWmi);
         }
 
-        [Fact]
-        public void ProcessStateSavesTheNameAndTheDatasetOfIfRunningAndWait()
+        [Theory]
+        [InlineData(typeof(IfProcessRunningActivity))]
+        [InlineData(typeof(WaitProcessActivity))]
+        public void ProcessStateSavesTheNameAndTheDatasetOfIfRunningAndWait(Type activity)
         {
-            ProcessStateBinder binder = new ProcessStateBinder(new AmlParam());
+            // The binder the host creates for the activity, from the activity's attribute.
+            ActivityAttribute attribute = (ActivityAttribute)activity.GetCustomAttributes(typeof(ActivityAttribute), false)[0];
+            Assert.Equal(typeof(ProcessesAction), attribute.Action);
+            ProcessStateBinder binder = (ProcessStateBinder)Activator.CreateInstance(attribute.Binder, new AmlParam());
             binder.ProcessName = "notepad";
             binder.PopulateDataset = true;
             binder.Dataset = "state";
@@ -204,16 +210,6 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         }
 
         [Fact]
-        public void ActivitiesNameTheirActionAndBinder()
-        {
-            ActivityAttribute wait = (ActivityAttribute)typeof(WaitProcessActivity).GetCustomAttributes(typeof(ActivityAttribute), false)[0];
-            ActivityAttribute running = (ActivityAttribute)typeof(IfProcessRunningActivity).GetCustomAttributes(typeof(ActivityAttribute), false)[0];
-            Assert.Equal(typeof(ProcessesAction), wait.Action);
-            Assert.Equal(typeof(ProcessStateBinder), wait.Binder);
-            Assert.Equal(typeof(ProcessStateBinder), running.Binder);
-        }
-
-        [Fact]
         public void LocalManagerListsThisProcessSortedByName()
         {
             List<ProcessInfo> processes;
@@ -228,7 +224,7 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
             Assert.NotNull(self);
             Assert.Equal(self.Name, self.ToString());
             for (int i = 1; i < processes.Count; i++)
-                Assert.True(string.Compare(processes[i - 1].Name, processes[i].Name, System.StringComparison.OrdinalIgnoreCase) <= 0);
+                Assert.True(string.Compare(processes[i - 1].Name, processes[i].Name, StringComparison.OrdinalIgnoreCase) <= 0);
         }
     }
 }

@@ -1,0 +1,10 @@
+using BelveNex.Plugins.SystemPlugin.Actions;
+using BelveNex.Plugins.SystemPlugin.Binders.Services;
+
+namespace BelveNex.Plugins.SystemPlugin.Activities.Services
+{
+    [Activity(Action = typeof(ServicesAction), Binder = typeof(UninstallBinder))]
+    public class UninstallActivity
+    {
+    }
+}
