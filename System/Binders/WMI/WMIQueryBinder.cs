@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using BelveNex.Plugins.SystemPlugin.Actions;
 
 namespace BelveNex.Plugins.SystemPlugin.Binders.WMI
 {
@@ -8,7 +7,7 @@ namespace BelveNex.Plugins.SystemPlugin.Binders.WMI
     /// results and the computer it runs on. The machine, domain, user and password belong to a
     /// remote scope only and are saved only for it.
     /// </summary>
-    public class WMIQueryBinder : ActivityBinder
+    public class WMIQueryBinder : MachineBinder
     {
         #region fields
 
@@ -19,27 +18,18 @@ namespace BelveNex.Plugins.SystemPlugin.Binders.WMI
         private ObservableCollection<string> mNamespaces;
         private string mQuery;
         private string mDataset;
-        private MachineScopes mMachineScopes;
-        private string mMachineName;
-        private string mDomainName;
-        private string mUsername;
-        private string mPassword;
 
         #endregion
 
         #region constructors
 
         public WMIQueryBinder(AmlParam parameters)
+            : base(parameters)
         {
             mNamespace = parameters.Has("NAMESPACE") ? parameters.GetString("NAMESPACE") : DefaultNamespace;
             mNamespaces = new ObservableCollection<string>();
             mQuery = parameters.GetString("QUERY");
             mDataset = parameters.GetString("DATASET");
-            mMachineScopes = parameters.GetEnum<MachineScopes>("MACHINESCOPE", true);
-            mMachineName = parameters.GetString("MACHINENAME");
-            mDomainName = parameters.GetString("DOMAINNAME");
-            mUsername = parameters.GetString("USERNAME");
-            mPassword = parameters.GetString("PASSWORD");
         }
 
         #endregion
@@ -74,60 +64,6 @@ namespace BelveNex.Plugins.SystemPlugin.Binders.WMI
             set { SetProperty(ref mDataset, value); }
         }
 
-        /// <summary>This computer (the default) or a remote one.</summary>
-        public MachineScopes MachineScopes
-        {
-            get { return mMachineScopes; }
-            set
-            {
-                if (mMachineScopes == value)
-                    return;
-                mMachineScopes = value;
-                OnPropertyChanged();
-                OnPropertyChanged("IsLocal");
-                OnPropertyChanged("IsRemote");
-            }
-        }
-
-        /// <summary>The local radio button; checking it chooses this computer.</summary>
-        public bool IsLocal
-        {
-            get { return MachineScopes == MachineScopes.Local; }
-            set { if (value) MachineScopes = MachineScopes.Local; }
-        }
-
-        /// <summary>The remote radio button; checking it chooses a remote computer.</summary>
-        public bool IsRemote
-        {
-            get { return MachineScopes == MachineScopes.Remote; }
-            set { if (value) MachineScopes = MachineScopes.Remote; }
-        }
-
-        public string MachineName
-        {
-            get { return mMachineName; }
-            set { SetProperty(ref mMachineName, value); }
-        }
-
-        public string DomainName
-        {
-            get { return mDomainName; }
-            set { SetProperty(ref mDomainName, value); }
-        }
-
-        public string Username
-        {
-            get { return mUsername; }
-            set { SetProperty(ref mUsername, value); }
-        }
-
-        /// <summary>Copied by the editor to and from its password box, so never null.</summary>
-        public string Password
-        {
-            get { return mPassword; }
-            set { SetProperty(ref mPassword, value ?? string.Empty); }
-        }
-
         #endregion
 
         #region methods
@@ -137,14 +73,7 @@ namespace BelveNex.Plugins.SystemPlugin.Binders.WMI
             parameters.Set("NAMESPACE", Namespace);
             parameters.Set("QUERY", Query);
             parameters.Set("DATASET", Dataset);
-            parameters.Set("MACHINESCOPE", MachineScopes);
-            if (MachineScopes == MachineScopes.Remote)
-            {
-                parameters.Set("MACHINENAME", MachineName);
-                parameters.Set("DOMAINNAME", DomainName);
-                parameters.Set("USERNAME", Username);
-                parameters.Set("PASSWORD", Password);
-            }
+            SaveMachine(parameters);
         }
 
         #endregion
