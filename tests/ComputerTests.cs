@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BelveNex.Plugins;
 using BelveNex.Plugins.SystemPlugin.Actions;
 using BelveNex.Plugins.SystemPlugin.Actions.Run;
 using BelveNex.Plugins.SystemPlugin.Activities.Computer;
@@ -11,40 +10,15 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
 {
     public class ComputerTests
     {
-        /// <summary>Creates the binder the activity names, from the step's parameters, as the host does.</summary>
-        static T Open<T>(Type activity, AmlParam parameters) where T : ActivityBinder
-        {
-            ActivityAttribute attribute = (ActivityAttribute)Attribute.GetCustomAttribute(activity, typeof(ActivityAttribute));
-            Assert.Equal(typeof(ComputerAction), attribute.Action);
-            return Assert.IsType<T>(Activator.CreateInstance(attribute.Binder, parameters));
-        }
-
-        /// <summary>Saves into a fresh AmlParam, twice as a self-saving pane is.</summary>
-        static AmlParam Save(ActivityBinder binder)
-        {
-            AmlParam parameters = new AmlParam();
-            binder.Save(parameters, null);
-            binder.Save(parameters, null);
-            return parameters;
-        }
-
-        static AmlParam Params(params string[] nameValues)
-        {
-            AmlParam parameters = new AmlParam();
-            for (int i = 0; i < nameValues.Length; i += 2)
-                parameters.Set(nameValues[i], nameValues[i + 1]);
-            return parameters;
-        }
-
         [Fact]
         public void DisplayModeRoundTrips()
         {
-            DisplayBinder binder = Open<DisplayBinder>(typeof(DisplayActivity),
-                Params("DEVICE", @"\\.\DISPLAY1", "COLORDEPTH", "32", "FREQUENCY", "60", "WIDTH", "800", "HEIGHT", "600"));
+            DisplayBinder binder = Host.Load<DisplayBinder>(typeof(DisplayActivity),
+                Host.Params("DEVICE", @"\\.\DISPLAY1", "COLORDEPTH", "32", "FREQUENCY", "60", "WIDTH", "800", "HEIGHT", "600"));
             binder.DisplayWidth = "1024";
             binder.DisplayHeight = "768";
 
-            DisplayBinder saved = new DisplayBinder(Save(binder));
+            DisplayBinder saved = new DisplayBinder(Host.Save(binder));
             Assert.Equal(@"\\.\DISPLAY1", saved.DisplayDevice);
             Assert.Equal("32", saved.ColorDepth);
             Assert.Equal("60", saved.Frequency);
@@ -55,14 +29,14 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [Fact]
         public void HibernateWakesUpAfterDelay()
         {
-            HibernateBinder binder = Open<HibernateBinder>(typeof(HibernateActivity), new AmlParam());
+            HibernateBinder binder = Host.Load<HibernateBinder>(typeof(HibernateActivity), new AmlParam());
             binder.IsWakeUp = true;
             binder.IsDelay = true;
             binder.Time = "5";
             binder.TimeScale = TimeScaleType.Seconds;
             binder.IgnoreStep = true;
 
-            AmlParam parameters = Save(binder);
+            AmlParam parameters = Host.Save(binder);
             Assert.False(parameters.Has("WAKEUPTIME"));
             HibernateBinder saved = new HibernateBinder(parameters);
             Assert.True(saved.IsWakeUp);
@@ -76,8 +50,8 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [Fact]
         public void SuspendWakesUpAtTime()
         {
-            SuspendBinder binder = Open<SuspendBinder>(typeof(SuspendActivity),
-                Params("WAKEUP", "True", "TIMEPICKER", "Delay", "TIME", "10"));
+            SuspendBinder binder = Host.Load<SuspendBinder>(typeof(SuspendActivity),
+                Host.Params("WAKEUP", "True", "TIMEPICKER", "Delay", "TIME", "10"));
             List<string> changed = new List<string>();
             binder.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
             DateTime at = new DateTime(2030, 5, 6, 7, 8, 9, DateTimeKind.Local);
@@ -89,7 +63,7 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
             binder.Force = true;
             Assert.Contains("IsDelay", changed);
 
-            AmlParam parameters = Save(binder);
+            AmlParam parameters = Host.Save(binder);
             Assert.False(parameters.Has("TIME"));
             SuspendBinder saved = new SuspendBinder(parameters);
             Assert.True(saved.IsTime);
@@ -101,9 +75,9 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [Fact]
         public void WakeUpValuesAreLeftOutWithoutWakeUp()
         {
-            SuspendBinder binder = new SuspendBinder(Params("WAKEUP", "True", "TIMEPICKER", "Delay", "TIME", "10"));
+            SuspendBinder binder = new SuspendBinder(Host.Params("WAKEUP", "True", "TIMEPICKER", "Delay", "TIME", "10"));
             binder.IsWakeUp = false;
-            AmlParam parameters = Save(binder);
+            AmlParam parameters = Host.Save(binder);
             Assert.False(parameters.Has("TIMEPICKER"));
             Assert.False(parameters.Has("TIME"));
             Assert.False(new SuspendBinder(parameters).IsWakeUp);
@@ -112,15 +86,15 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [Fact]
         public void LogOffForceRoundTrips()
         {
-            LogOffBinder binder = Open<LogOffBinder>(typeof(LogOffActivity), new AmlParam());
+            LogOffBinder binder = Host.Load<LogOffBinder>(typeof(LogOffActivity), new AmlParam());
             binder.ForceLogoff = true;
-            Assert.True(new LogOffBinder(Save(binder)).ForceLogoff);
+            Assert.True(new LogOffBinder(Host.Save(binder)).ForceLogoff);
         }
 
         [Fact]
         public void RestartRemoteMachineRoundTrips()
         {
-            RestartBinder binder = Open<RestartBinder>(typeof(RestartActivity), new AmlParam());
+            RestartBinder binder = Host.Load<RestartBinder>(typeof(RestartActivity), new AmlParam());
             Assert.True(binder.IsLocalMachine);
             binder.IsRemoteMachine = true;
             binder.RemoteMachine = "server01";
@@ -132,7 +106,7 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
             // A message warns the user first, so the editor then asks for the delay.
             Assert.True(binder.IsPrompt);
 
-            RestartBinder saved = new RestartBinder(Save(binder));
+            RestartBinder saved = new RestartBinder(Host.Save(binder));
             Assert.Equal(MachineScopes.Remote, saved.MachineScopes);
             Assert.Equal("server01", saved.RemoteMachine);
             Assert.True(saved.Logoff);
@@ -147,8 +121,8 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         public void ShutdownOnLocalMachineDropsRemoteName()
         {
             // Either name of the remote member reads back as the one ShutdownEditor compares with.
-            ShutdownBinder binder = Open<ShutdownBinder>(typeof(ShutdownActivity),
-                Params("MACHINESCOPE", "RemoteMachine", "REMOTEMACHINE", "server01", "MESSAGE", "Bye"));
+            ShutdownBinder binder = Host.Load<ShutdownBinder>(typeof(ShutdownActivity),
+                Host.Params("MACHINESCOPE", "RemoteMachine", "REMOTEMACHINE", "server01", "MESSAGE", "Bye"));
             Assert.Equal(MachineScopes.RemoteMachine, binder.MachineScopes);
             Assert.True(binder.IsRemoteMachine);
 
@@ -156,7 +130,7 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
             binder.Message = string.Empty;
             Assert.False(binder.IsPrompt);
 
-            AmlParam parameters = Save(binder);
+            AmlParam parameters = Host.Save(binder);
             Assert.False(parameters.Has("REMOTEMACHINE"));
             ShutdownBinder saved = new ShutdownBinder(parameters);
             Assert.Equal(MachineScopes.Local, saved.MachineScopes);
@@ -167,14 +141,14 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [Fact]
         public void SetDateAndTimeSavesTheChosenSource()
         {
-            SetDateAndTimeBinder binder = Open<SetDateAndTimeBinder>(typeof(SetDateAndTimeActivity),
-                Params("TIMESOURCE", "SetTimeTo", "DATETIME", "2030-01-01 10:00", "TIMESERVER", "time.example.org", "PORT", "123"));
+            SetDateAndTimeBinder binder = Host.Load<SetDateAndTimeBinder>(typeof(SetDateAndTimeActivity),
+                Host.Params("TIMESOURCE", "SetTimeTo", "DATETIME", "2030-01-01 10:00", "TIMESERVER", "time.example.org", "PORT", "123"));
             Assert.True(binder.IsSetTimeTo);
 
             // Internet time: the server is kept, the date and time is not.
             binder.IsInternetTime = true;
             binder.SetTimeServer = true;
-            AmlParam parameters = Save(binder);
+            AmlParam parameters = Host.Save(binder);
             Assert.False(parameters.Has("DATETIME"));
             SetDateAndTimeBinder saved = new SetDateAndTimeBinder(parameters);
             Assert.Equal(SetDateAndTimeType.InternetTime, saved.SetDateAndTimeType);
@@ -185,7 +159,7 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
             // Set time to: the expression the editor copies in is written.
             saved.IsSetTimeTo = true;
             saved.ExpressionValue = "2031-02-03 04:05";
-            saved = new SetDateAndTimeBinder(Save(saved));
+            saved = new SetDateAndTimeBinder(Host.Save(saved));
             Assert.Equal(SetDateAndTimeType.SetTimeTo, saved.SetDateAndTimeType);
             Assert.Equal("2031-02-03 04:05", saved.ExpressionValue);
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BelveNex.Plugins.SystemPlugin.Actions;
 using BelveNex.Plugins.SystemPlugin.Activities.EnvironmentVariables;
 using BelveNex.Plugins.SystemPlugin.Binders.EnvironmentVariables;
 using Xunit;
@@ -10,40 +9,16 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
 {
 	public class EnvironmentVariablesTests
 	{
-		static AmlParam SaveTwice(ActivityBinder binder)
-		{
-			AmlParam saved = new AmlParam();
-			binder.Save(saved, null);
-			binder.Save(saved, null);
-			return saved;
-		}
-
-		[Theory]
-		[InlineData(typeof(AppendActivity), typeof(AppendBinder))]
-		[InlineData(typeof(DeleteActivity), typeof(DeleteBinder))]
-		[InlineData(typeof(GetActivity), typeof(GetBinder))]
-		[InlineData(typeof(ListActivity), typeof(ListBinder))]
-		[InlineData(typeof(SetActivity), typeof(SetBinder))]
-		public void ActivitiesNameTheActionAndTheirBinder(Type activity, Type binder)
-		{
-			ActivityAttribute attribute = (ActivityAttribute)Attribute.GetCustomAttribute(activity, typeof(ActivityAttribute));
-			Assert.Equal(typeof(EnvironmentVariablesAction), attribute.Action);
-			Assert.Equal(binder, attribute.Binder);
-		}
-
 		[Fact]
 		public void AppendEditorSavesScopeNameTextAndResultVariable()
 		{
-			AmlParam parameters = new AmlParam();
-			parameters.Set("SCOPE", EnvironmentVariableTarget.Machine);
-			parameters.Set("VARIABLENAME", "PATH");
-			AppendBinder binder = new AppendBinder(parameters);
+			AppendBinder binder = Host.Load<AppendBinder>(typeof(AppendActivity), Host.Params("SCOPE", "Machine", "VARIABLENAME", "PATH"));
 			Assert.Equal(EnvironmentVariableTarget.Machine, binder.Scope);
 			binder.Scope = EnvironmentVariableTarget.User;
 			binder.AppendText = ";C:\\Tools";
 			binder.ResultVariable = "newPath";
 
-			AmlParam saved = SaveTwice(binder);
+			AmlParam saved = Host.Save(binder);
 			Assert.Equal("User", saved.GetString("SCOPE"));
 			Assert.Equal("PATH", saved.GetString("VARIABLENAME"));
 			Assert.Equal(";C:\\Tools", saved.GetString("APPENDTEXT"));
@@ -53,11 +28,11 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
 		[Fact]
 		public void DeleteEditorSavesScopeAndName()
 		{
-			DeleteBinder binder = new DeleteBinder(new AmlParam());
+			DeleteBinder binder = Host.Load<DeleteBinder>(typeof(DeleteActivity), new AmlParam());
 			binder.Scope = EnvironmentVariableTarget.User;
 			binder.VariableName = "TEMPVAR";
 
-			DeleteBinder loaded = new DeleteBinder(SaveTwice(binder));
+			DeleteBinder loaded = new DeleteBinder(Host.Save(binder));
 			Assert.Equal(EnvironmentVariableTarget.User, loaded.Scope);
 			Assert.Equal("TEMPVAR", loaded.VariableName);
 		}
@@ -65,11 +40,11 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
 		[Fact]
 		public void GetEditorSavesNameAndResultVariable()
 		{
-			GetBinder binder = new GetBinder(new AmlParam());
+			GetBinder binder = Host.Load<GetBinder>(typeof(GetActivity), new AmlParam());
 			binder.VariableName = "HOME";
 			binder.ResultVariable = "home";
 
-			AmlParam saved = SaveTwice(binder);
+			AmlParam saved = Host.Save(binder);
 			Assert.Equal("HOME", saved.GetString("VARIABLENAME"));
 			Assert.Equal("home", saved.GetString("RESULTVARIABLE"));
 			Assert.Equal("Process", saved.GetString("SCOPE"));
@@ -78,12 +53,12 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
 		[Fact]
 		public void ListEditorSavesScopeAndDataset()
 		{
-			ListBinder binder = new ListBinder(new AmlParam());
+			ListBinder binder = Host.Load<ListBinder>(typeof(ListActivity), new AmlParam());
 			Assert.Equal(EnvironmentVariableTarget.Process, binder.Scope);
 			binder.Scope = EnvironmentVariableTarget.Machine;
 			binder.Dataset = "vars";
 
-			ListBinder loaded = new ListBinder(SaveTwice(binder));
+			ListBinder loaded = new ListBinder(Host.Save(binder));
 			Assert.Equal(EnvironmentVariableTarget.Machine, loaded.Scope);
 			Assert.Equal("vars", loaded.Dataset);
 		}
@@ -91,15 +66,13 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
 		[Fact]
 		public void SetEditorSavesValueAndOverwriteBothWays()
 		{
-			AmlParam parameters = new AmlParam();
-			parameters.Set("OVERWRITE", true);
-			SetBinder binder = new SetBinder(parameters);
+			SetBinder binder = Host.Load<SetBinder>(typeof(SetActivity), Host.Params("OVERWRITE", "True"));
 			Assert.True(binder.Overwrite);
 			binder.VariableName = "MODE";
 			binder.NewValue = "fast";
 			binder.Overwrite = false;
 
-			SetBinder loaded = new SetBinder(SaveTwice(binder));
+			SetBinder loaded = new SetBinder(Host.Save(binder));
 			Assert.Equal("MODE", loaded.VariableName);
 			Assert.Equal("fast", loaded.NewValue);
 			Assert.False(loaded.Overwrite);

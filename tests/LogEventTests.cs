@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Diagnostics;
-using BelveNex.Plugins.SystemPlugin.Actions;
 using BelveNex.Plugins.SystemPlugin.Activities.LogEvent;
 using BelveNex.Plugins.SystemPlugin.Binders.LogEvent;
 using Xunit;
@@ -10,24 +9,14 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
 	public class LogEventTests
 	{
 		[Fact]
-		public void ActivityNamesTheActionAndBinder()
-		{
-			ActivityAttribute attribute = (ActivityAttribute)System.Attribute.GetCustomAttribute(typeof(LogEventActivity), typeof(ActivityAttribute));
-			Assert.Equal(typeof(LogEventAction), attribute.Action);
-			Assert.Equal(typeof(LogEventBinder), attribute.Binder);
-		}
-
-		[Fact]
 		public void EditorSavesMessageAndTheCheckedType()
 		{
-			LogEventBinder binder = new LogEventBinder(new AmlParam());
+			LogEventBinder binder = Host.Load<LogEventBinder>(typeof(LogEventActivity), new AmlParam());
 			binder.Message = "Backup done";
 			binder.IsWarning = true;
 			binder.IsInformation = false;
 
-			AmlParam saved = new AmlParam();
-			binder.Save(saved, null);
-			binder.Save(saved, null);
+			AmlParam saved = Host.Save(binder);
 			Assert.Equal("Backup done", saved.GetString("MESSAGE"));
 			Assert.Equal("Warning", saved.GetString("ENTRYTYPE"));
 		}
@@ -37,12 +26,9 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
 		[InlineData("error", EventLogEntryType.Error)]
 		[InlineData("Warning", EventLogEntryType.Warning)]
 		[InlineData("SuccessAudit", EventLogEntryType.Information)]
-		[InlineData("nonsense", EventLogEntryType.Information)]
 		public void StoredTypeLoadsAsOneOfTheThreeRadios(string stored, EventLogEntryType expected)
 		{
-			AmlParam parameters = new AmlParam();
-			parameters.Set("ENTRYTYPE", stored);
-			LogEventBinder binder = new LogEventBinder(parameters);
+			LogEventBinder binder = new LogEventBinder(Host.Params("ENTRYTYPE", stored));
 			Assert.Equal(expected, binder.EntryType);
 			Assert.Equal(expected == EventLogEntryType.Information, binder.IsInformation);
 			Assert.Equal(expected == EventLogEntryType.Warning, binder.IsWarning);

@@ -1,6 +1,3 @@
-using System;
-using System.Reflection;
-using BelveNex.Plugins;
 using BelveNex.Plugins.SystemPlugin.Actions;
 using BelveNex.Plugins.SystemPlugin.Activities.Printer;
 using BelveNex.Plugins.SystemPlugin.Binders.Printer;
@@ -11,46 +8,28 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
 {
     public class PrinterTests
     {
-        /// <summary>The binder the activity names, created from the step as the host does.</summary>
-        static T Load<TActivity, T>(AmlParam parameters) where T : ActivityBinder
-        {
-            ActivityAttribute activity = typeof(TActivity).GetCustomAttribute<ActivityAttribute>();
-            Assert.Equal(typeof(PrinterAction), activity.Action);
-            return Assert.IsType<T>(Activator.CreateInstance(activity.Binder, parameters));
-        }
-
-        static AmlParam Save(ActivityBinder binder)
-        {
-            AmlParam saved = new AmlParam();
-            binder.Save(saved, null);
-            binder.Save(saved, null);
-            return saved;
-        }
-
         [Fact]
         public void DeleteEditorKeepsThePrinterToDelete()
         {
-            AmlParam parameters = new AmlParam();
-            parameters.Set("PRINTERNAME", "Office");
-            DeleteBinder binder = Load<DeleteActivity, DeleteBinder>(parameters);
+            DeleteBinder binder = Host.Load<DeleteBinder>(typeof(DeleteActivity), Host.Params("PRINTERNAME", "Office"));
             Assert.Equal("Office", binder.PrinterName);
             binder.PrinterName = "Lab printer";
-            Assert.Equal("Lab printer", Save(binder).GetString("PRINTERNAME"));
+            Assert.Equal("Lab printer", Host.Save(binder).GetString("PRINTERNAME"));
         }
 
         [Fact]
         public void SetEditorKeepsThePrinterToMakeDefault()
         {
-            SetBinder binder = Load<SetActivity, SetBinder>(new AmlParam());
+            SetBinder binder = Host.Load<SetBinder>(typeof(SetActivity), new AmlParam());
             Assert.Equal(string.Empty, binder.PrinterName);
             binder.PrinterName = "Office";
-            Assert.Equal("Office", new SetBinder(Save(binder)).PrinterName);
+            Assert.Equal("Office", new SetBinder(Host.Save(binder)).PrinterName);
         }
 
         [Fact]
         public void GetEditorSavesRemoteValuesOnlyForARemoteComputer()
         {
-            GetBinder binder = Load<GetActivity, GetBinder>(new AmlParam());
+            GetBinder binder = Host.Load<GetBinder>(typeof(GetActivity), new AmlParam());
             Assert.True(binder.IsLocal);
             Assert.Equal(string.Empty, binder.Password);
             binder.Variable = "printers";
@@ -63,7 +42,7 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
             Assert.Equal(string.Empty, binder.Password);
             binder.Password = "secret";
 
-            GetBinder loaded = new GetBinder(Save(binder));
+            GetBinder loaded = new GetBinder(Host.Save(binder));
             Assert.Equal(MachineScopes.Remote, loaded.MachineScopes);
             Assert.False(loaded.IsLocal);
             Assert.Equal(new[] { "printers", "ds", "host1", "corp", "admin", "secret" },
@@ -71,7 +50,7 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
 
             loaded.IsLocal = true;
             loaded.IsRemote = false;
-            AmlParam local = Save(loaded);
+            AmlParam local = Host.Save(loaded);
             Assert.Equal(MachineScopes.Local, local.GetEnum<MachineScopes>("MACHINESCOPE", true));
             Assert.False(local.Has("MACHINENAME") || local.Has("USERNAME") || local.Has("PASSWORD"));
             Assert.Equal("printers", local.GetString("VARIABLE"));
@@ -80,7 +59,7 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [Fact]
         public void PrintEditorKeepsDocumentPrinterAndCopies()
         {
-            PrintBinder binder = Load<PrintActivity, PrintBinder>(new AmlParam());
+            PrintBinder binder = Host.Load<PrintBinder>(typeof(PrintActivity), new AmlParam());
             Assert.True(binder.IsDocument);
             Assert.Equal(PrintOnType.DefaultPrinter, binder.PrintOnType);
             binder.FileName = @"C:\report.pdf";
@@ -88,7 +67,7 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
             binder.PrinterName = "Office";
             binder.Copies = "2";
 
-            PrintBinder loaded = new PrintBinder(Save(binder));
+            PrintBinder loaded = new PrintBinder(Host.Save(binder));
             Assert.Equal(PrinterType.Document, loaded.PrinterType);
             Assert.Equal(@"C:\report.pdf", loaded.FileName);
             Assert.Equal(PrintOnType.Specify, loaded.PrintOnType);
@@ -110,7 +89,7 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
             binder.IsUrl = url;
             binder.PrintOnType = specify ? PrintOnType.Specify : PrintOnType.DefaultPrinter;
 
-            AmlParam saved = Save(binder);
+            AmlParam saved = Host.Save(binder);
             PrintBinder loaded = new PrintBinder(saved);
             Assert.Equal(url, loaded.IsUrl);
             Assert.Equal(!url, loaded.IsDocument);

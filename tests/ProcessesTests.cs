@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
-using BelveNex.Plugins;
-using BelveNex.Plugins.SystemPlugin.Actions;
 using BelveNex.Plugins.SystemPlugin.Actions.Processes;
 using BelveNex.Plugins.SystemPlugin.Activities.Processes;
 using BelveNex.Plugins.SystemPlugin.Binders.Processes;
@@ -14,27 +12,10 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
 {
     public class ProcessesTests
     {
-        /// <summary>Saves as the host does (a fresh AmlParam; an autowired pane may save twice).</summary>
-        static AmlParam Save(ActivityBinder binder)
-        {
-            AmlParam parameters = new AmlParam();
-            binder.Save(parameters, null);
-            binder.Save(parameters, null);
-            return parameters;
-        }
-
-        static AmlParam Params(params string[] pairs)
-        {
-            AmlParam parameters = new AmlParam();
-            for (int i = 0; i < pairs.Length; i += 2)
-                parameters.Set(pairs[i], pairs[i + 1]);
-            return parameters;
-        }
-
         [Fact]
         public void CreateSavesTheProgramAndTheRemoteAccount()
         {
-            CreateBinder binder = new CreateBinder(Params("EXECUTABLE", @"C:\Tools\app.exe", "ARGUMENTS", "/q"));
+            CreateBinder binder = Host.Load<CreateBinder>(typeof(CreateActivity), Host.Params("EXECUTABLE", @"C:\Tools\app.exe", "ARGUMENTS", "/q"));
             Assert.Equal(ProcessPriorityClass.Normal, binder.Priority);
             binder.WorkingDirectory = @"C:\Tools";
             binder.Priority = ProcessPriorityClass.High;
@@ -45,7 +26,7 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
             binder.RemoteUsername = "admin";
             binder.RemotePassword = "secret";
 
-            AmlParam saved = Save(binder);
+            AmlParam saved = Host.Save(binder);
             Assert.Equal(@"C:\Tools\app.exe", saved.GetString("EXECUTABLE"));
             Assert.Equal("/q", saved.GetString("ARGUMENTS"));
             CreateBinder loaded = new CreateBinder(saved);
@@ -59,14 +40,14 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [Fact]
         public void EndSavesTheProcessIdAndHowToEndIt()
         {
-            EndBinder binder = new EndBinder(Params("PROCESSNAME", "notepad"));
+            EndBinder binder = Host.Load<EndBinder>(typeof(EndActivity), Host.Params("PROCESSNAME", "notepad"));
             Assert.True(binder.FindByName);
             binder.FindById = true;
             binder.ProcessId = "1234";
             binder.TerminationType = TerminationType.ProcessTree;
             binder.SendClose = true;
 
-            EndBinder loaded = new EndBinder(Save(binder));
+            EndBinder loaded = new EndBinder(Host.Save(binder));
             Assert.Equal(ProcessCriteria.ByProcessId, loaded.SearchCriteria);
             Assert.Equal("1234", loaded.ProcessId);
             Assert.Equal(string.Empty, loaded.ProcessName);
@@ -78,12 +59,12 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [Fact]
         public void GetInfoOfAllProcessesSavesNoNameOrId()
         {
-            GetInfoBinder binder = new GetInfoBinder(Params("PROCESSNAME", "notepad", "PROCESSID", "12"));
+            GetInfoBinder binder = Host.Load<GetInfoBinder>(typeof(GetInfoActivity), Host.Params("PROCESSNAME", "notepad", "PROCESSID", "12"));
             binder.FindAll = true;
             binder.Dataset = "info";
             binder.UseWmi = true;
 
-            AmlParam saved = Save(binder);
+            AmlParam saved = Host.Save(binder);
             Assert.False(saved.Has("PROCESSNAME"));
             Assert.False(saved.Has("PROCESSID"));
             GetInfoBinder loaded = new GetInfoBinder(saved);
@@ -97,15 +78,12 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [InlineData(typeof(WaitProcessActivity))]
         public void ProcessStateSavesTheNameAndTheDatasetOfIfRunningAndWait(Type activity)
         {
-            // The binder the host creates for the activity, from the activity's attribute.
-            ActivityAttribute attribute = (ActivityAttribute)activity.GetCustomAttributes(typeof(ActivityAttribute), false)[0];
-            Assert.Equal(typeof(ProcessesAction), attribute.Action);
-            ProcessStateBinder binder = (ProcessStateBinder)Activator.CreateInstance(attribute.Binder, new AmlParam());
+            ProcessStateBinder binder = Host.Load<ProcessStateBinder>(activity, new AmlParam());
             binder.ProcessName = "notepad";
             binder.PopulateDataset = true;
             binder.Dataset = "state";
 
-            ProcessStateBinder loaded = new ProcessStateBinder(Save(binder));
+            ProcessStateBinder loaded = new ProcessStateBinder(Host.Save(binder));
             Assert.Equal(ProcessCriteria.ByStartDisplayName, loaded.SearchCriteria);
             Assert.Equal("notepad", loaded.ProcessName);
             Assert.True(loaded.PopulateDataset);
@@ -113,13 +91,13 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
 
             // Without the dataset option the name typed into it is not saved.
             loaded.PopulateDataset = false;
-            Assert.False(Save(loaded).Has("DATASET"));
+            Assert.False(Host.Save(loaded).Has("DATASET"));
         }
 
         [Fact]
         public void LoopProcessesSavesOnlyTheValuesWhoseOptionIsOn()
         {
-            LoopProcessesBinder binder = new LoopProcessesBinder(new AmlParam());
+            LoopProcessesBinder binder = Host.Load<LoopProcessesBinder>(typeof(LoopProcessesActivity), new AmlParam());
             binder.PopulateVariable = true;
             binder.VariableName = "proc";
             binder.Dataset = "unused";
@@ -128,7 +106,7 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
             binder.ExcludeMask = "unused";
             binder.SortOrder = SortOrder.Descending;
 
-            AmlParam saved = Save(binder);
+            AmlParam saved = Host.Save(binder);
             Assert.False(saved.Has("DATASET"));
             Assert.False(saved.Has("EXCLUDEMASK"));
             LoopProcessesBinder loaded = new LoopProcessesBinder(saved);
@@ -144,11 +122,11 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [Fact]
         public void SetAffinitySavesTheProcessAndTheCpus()
         {
-            SetAffinityBinder binder = new SetAffinityBinder(new AmlParam());
+            SetAffinityBinder binder = Host.Load<SetAffinityBinder>(typeof(SetAffinityActivity), new AmlParam());
             binder.ProcessName = "notepad";
             binder.Cpus = "0,2";
 
-            SetAffinityBinder loaded = new SetAffinityBinder(Save(binder));
+            SetAffinityBinder loaded = new SetAffinityBinder(Host.Save(binder));
             Assert.Equal("notepad", loaded.ProcessName);
             Assert.Equal("0,2", loaded.Cpus);
             Assert.Equal(ProcessLocality.Local, loaded.Locality);
@@ -157,11 +135,11 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [Fact]
         public void SetPrioritySavesThePriority()
         {
-            SetPriorityBinder binder = new SetPriorityBinder(Params("PROCESSID", "42", "SEARCHCRITERIA", "ByProcessId"));
+            SetPriorityBinder binder = Host.Load<SetPriorityBinder>(typeof(SetPriorityActivity), Host.Params("PROCESSID", "42", "SEARCHCRITERIA", "ByProcessId"));
             Assert.Equal(ProcessPriorityClass.Normal, binder.Priority);
             binder.Priority = ProcessPriorityClass.Idle;
 
-            SetPriorityBinder loaded = new SetPriorityBinder(Save(binder));
+            SetPriorityBinder loaded = new SetPriorityBinder(Host.Save(binder));
             Assert.Equal("42", loaded.ProcessId);
             Assert.Equal(ProcessPriorityClass.Idle, loaded.Priority);
         }
@@ -172,14 +150,14 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [InlineData(false, ProcessCriteria.AllProcesses, "LOCALITY SEARCHCRITERIA")]
         public void LocalityAndCriteriaDecideWhichParametersAreWritten(bool remote, ProcessCriteria criteria, string expected)
         {
-            AmlParam parameters = Params("MACHINENAME", "server", "DOMAIN", "corp", "USERNAME", "admin", "PASSWORD", "secret",
+            AmlParam parameters = Host.Params("MACHINENAME", "server", "DOMAIN", "corp", "USERNAME", "admin", "PASSWORD", "secret",
                 "PROCESSNAME", "notepad", "PROCESSID", "42");
             ProcessSearchBinder binder = new GetInfoBinder(parameters);
             binder.Locality = remote ? ProcessLocality.Remote : ProcessLocality.Local;
             binder.SearchCriteria = criteria;
 
             List<string> names = new List<string>();
-            foreach (KeyValuePair<string, string> value in Save(binder))
+            foreach (KeyValuePair<string, string> value in Host.Save(binder))
             {
                 if (value.Key != "DATASET" && value.Key != "USEWMI")
                     names.Add(value.Key);
@@ -193,7 +171,7 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [Fact]
         public void RadioButtonsSetTheEnumOnlyWhenChecked()
         {
-            ProcessStateBinder binder = new ProcessStateBinder(Params("LOCALITY", "remote"));
+            ProcessStateBinder binder = new ProcessStateBinder(Host.Params("LOCALITY", "remote"));
             List<string> changed = new List<string>();
             binder.PropertyChanged += delegate(object sender, PropertyChangedEventArgs e) { changed.Add(e.PropertyName); };
 

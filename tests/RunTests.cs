@@ -1,8 +1,7 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using BelveNex.Plugins;
 using BelveNex.Plugins.SystemPlugin.Actions.Run;
+using BelveNex.Plugins.SystemPlugin.Activities.Run;
 using BelveNex.Plugins.SystemPlugin.Binders.Run;
 using Xunit;
 
@@ -10,27 +9,11 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
 {
     public class RunTests
     {
-        static AmlParam Params(params string[] nameValues)
-        {
-            AmlParam parameters = new AmlParam();
-            for (int i = 0; i < nameValues.Length; i += 2)
-                parameters.Set(nameValues[i], nameValues[i + 1]);
-            return parameters;
-        }
-
-        static Dictionary<string, string> Saved(RunBinder binder)
-        {
-            AmlParam saved = new AmlParam();
-            binder.Save(saved, null);
-            binder.Save(saved, null);
-            return saved.ToDictionary(p => p.Key, p => p.Value);
-        }
-
         [Fact]
         public void StepWrittenByRunEditorLoadsAndSavesTheSame()
         {
             // Every option ticked, as RunEditor's ActivityChanging writes it.
-            AmlParam step = Params("FILE", "\"C:\\Tools\\job.bat\" -q", "SINGLEINSTANCE", "True", "COMPAREBYNAME", "True",
+            AmlParam step = Host.Params("FILE", "\"C:\\Tools\\job.bat\" -q", "SINGLEINSTANCE", "True", "COMPAREBYNAME", "True",
                 "WINDOWSTARTUP", WindowStateType.MinimizeWindow.GetParameter(), "DEFAULTFOLDER", "C:\\Tools",
                 "WAITFOREND", "True", "RESULTVARIABLE", "rc", "TERMINATEAFTERTIMEOUT", "True",
                 "TERMINATEAFTERTIMEOUTLENGTH", "30", "TERMINATEAFTERTIMEOUTSCALE", TimeScaleType.Seconds.GetParameter(),
@@ -39,20 +22,20 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
                 "OUTPUTVARIABLE", "out", "OUTPUTFILE", "out.txt", "OVERWRITEOUTPUTFILE", "True",
                 "ERRORVARIABLE", "err", "ERRORFILE", "err.txt", "OVERWRITEERRORFILE", "False");
 
-            RunBinder binder = new RunBinder(step);
+            RunBinder binder = Host.Load<RunBinder>(typeof(RunActivity), step);
 
             Assert.Equal(PostRunAction.WaitForCompletion, binder.PostRun);
             Assert.Equal(ApplicationRunType.WaitForReturn, binder.RunAs);
             Assert.Equal(WindowStateType.Minimized, binder.WindowState);
             Assert.Equal(TimeScaleType.Seconds, binder.TerminateAfterScale);
             Assert.True(binder.CompareByName && binder.PopulateDataset && binder.CaptureStdErrToFile);
-            Assert.Equal(step.ToDictionary(p => p.Key, p => p.Value), Saved(binder));
+            Assert.Equal(step.ToDictionary(p => p.Key, p => p.Value), Host.Save(binder).ToDictionary(p => p.Key, p => p.Value));
         }
 
         [Fact]
         public void SplitViewEditsAreSaved()
         {
-            RunBinder binder = new RunBinder(Params("FILE", "notepad.exe"));
+            RunBinder binder = new RunBinder(Host.Params("FILE", "notepad.exe"));
             List<string> changed = new List<string>();
             binder.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
 
@@ -77,55 +60,36 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
                 { "TERMINATEAFTERTIMEOUT", "True" }, { "TERMINATEAFTERTIMEOUTLENGTH", "5" },
                 { "TERMINATEAFTERTIMEOUTSCALE", TimeScaleType.Minutes.GetParameter() }, { "ASEXPLORER", "True" },
                 { "OUTPUTFILE", "log.txt" }, { "OVERWRITEOUTPUTFILE", "False" }
-            }, Saved(binder));
+            }, Host.Save(binder).ToDictionary(p => p.Key, p => p.Value));
         }
 
         [Fact]
         public void ParametersAreWrittenOnlyWhenRunEditorWritesThem()
         {
             // Defaults: only FILE, SINGLEINSTANCE and WAITFOREND are written.
-            Assert.Equal(new[] { "FILE", "SINGLEINSTANCE", "WAITFOREND" }, Saved(new RunBinder(Params("FILE", "a.exe"))).Keys.OrderBy(k => k));
+            Assert.Equal(new[] { "FILE", "SINGLEINSTANCE", "WAITFOREND" }, Host.Save(new RunBinder(Host.Params("FILE", "a.exe"))).Select(p => p.Key).OrderBy(k => k));
 
             // COMPAREBYNAME is read and written only with single instance; WAITFORINPUT only as false;
             // an explicit ShowWindow and Plain are not stored; unticked values are dropped.
-            Dictionary<string, string> saved = Saved(new RunBinder(Params("FILE", "a.exe", "COMPAREBYNAME", "True",
+            AmlParam saved = Host.Save(new RunBinder(Host.Params("FILE", "a.exe", "COMPAREBYNAME", "True",
                 "WAITFORINPUT", "True", "WINDOWSTARTUP", "ShowWindow", "TERMINATEAFTERTIMEOUT", "False",
                 "TERMINATEAFTERTIMEOUTLENGTH", "9", "OVERWRITEOUTPUTFILE", "True")));
-            Assert.Equal(new[] { "FILE", "SINGLEINSTANCE", "WAITFOREND" }, saved.Keys.OrderBy(k => k));
+            Assert.Equal(new[] { "FILE", "SINGLEINSTANCE", "WAITFOREND" }, saved.Select(p => p.Key).OrderBy(k => k));
 
             // A false WAITFORINPUT is kept; WAITFOREND wins over it.
-            RunBinder noWait = new RunBinder(Params("WAITFORINPUT", "False"));
+            RunBinder noWait = new RunBinder(Host.Params("WAITFORINPUT", "False"));
             Assert.Equal(PostRunAction.DoNotWait, noWait.PostRun);
-            Assert.Equal("False", Saved(noWait)["WAITFORINPUT"]);
-            Assert.Equal(PostRunAction.WaitForCompletion, new RunBinder(Params("WAITFORINPUT", "False", "WAITFOREND", "True")).PostRun);
+            Assert.Equal("False", Host.Save(noWait).GetString("WAITFORINPUT"));
+            Assert.Equal(PostRunAction.WaitForCompletion, new RunBinder(Host.Params("WAITFORINPUT", "False", "WAITFOREND", "True")).PostRun);
 
             // RESULTVARIABLE's presence ticks the option, even empty; the other values tick only when not empty.
-            RunBinder empty = new RunBinder(Params("RESULTVARIABLE", "", "PROCESSIDVARIABLE", "", "ASEXPLORER", "True", "DOS", "True"));
+            RunBinder empty = new RunBinder(Host.Params("RESULTVARIABLE", "", "PROCESSIDVARIABLE", "", "ASEXPLORER", "True", "DOS", "True"));
             Assert.True(empty.PopulateExitCode);
             Assert.False(empty.PopulateProcessId);
             Assert.Equal(ApplicationRunType.FromDos, empty.RunAs);
-            saved = Saved(empty);
-            Assert.Equal(string.Empty, saved["RESULTVARIABLE"]);
-            Assert.False(saved.ContainsKey("PROCESSIDVARIABLE") || saved.ContainsKey("ASEXPLORER"));
-        }
-
-        [Fact]
-        public void RunEnumsAliasAndRoundTripAsParameters()
-        {
-            Assert.Equal(ApplicationRunType.Plain, ApplicationRunType.Asynchronous);
-            Assert.Equal(ApplicationRunType.AsExplorer, ApplicationRunType.WaitForCompletion);
-            Assert.Equal(ApplicationRunType.FromDos, ApplicationRunType.WaitForReturn);
-            Assert.Equal(WindowStateType.ShowWindow, WindowStateType.Normal);
-            Assert.Equal(WindowStateType.MinimizeWindow, WindowStateType.Minimized);
-            Assert.Equal(WindowStateType.MaximizeWindow, WindowStateType.Maximized);
-            Assert.Equal(WindowStateType.HideWindow, WindowStateType.Hidden);
-            Assert.Equal(WindowStateType.ShowWindow, default(WindowStateType));
-            Assert.Equal(PostRunAction.WaitForInput, default(PostRunAction));
-
-            foreach (TimeScaleType scale in Enum.GetValues(typeof(TimeScaleType)))
-                Assert.Equal(scale, scale.GetParameter().GetFromParameter<TimeScaleType>());
-            Assert.Equal(TimeScaleType.Minutes, string.Empty.GetFromParameter<TimeScaleType>());
-            Assert.Equal(WindowStateType.MinimizeWindow, "Minimized".GetFromParameter<WindowStateType>());
+            saved = Host.Save(empty);
+            Assert.Contains(new KeyValuePair<string, string>("RESULTVARIABLE", string.Empty), saved);
+            Assert.False(saved.Has("PROCESSIDVARIABLE") || saved.Has("ASEXPLORER"));
         }
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ServiceProcess;
-using BelveNex.Plugins;
-using BelveNex.Plugins.SystemPlugin.Actions;
 using BelveNex.Plugins.SystemPlugin.Actions.Services;
 using BelveNex.Plugins.SystemPlugin.Activities.Services;
 using BelveNex.Plugins.SystemPlugin.Binders.Services;
@@ -12,27 +10,10 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
 {
     public class ServicesTests
     {
-        /// <summary>Saves as the editors do on ActivityChanging, into a fresh AmlParam.</summary>
-        static AmlParam Save(ActivityBinder binder)
-        {
-            AmlParam parameters = new AmlParam();
-            binder.Save(parameters, null);
-            binder.Save(parameters, null);
-            return parameters;
-        }
-
-        /// <summary>The binder the host creates for an activity, from the activity's attribute.</summary>
-        static ActivityBinder CreateBinder(Type activity, AmlParam parameters)
-        {
-            ActivityAttribute attribute = (ActivityAttribute)activity.GetCustomAttributes(typeof(ActivityAttribute), false)[0];
-            Assert.Equal(typeof(ServicesAction), attribute.Action);
-            return (ActivityBinder)Activator.CreateInstance(attribute.Binder, parameters);
-        }
-
         [Fact]
         public void InstallSavesTheServiceDefinition()
         {
-            InstallBinder binder = (InstallBinder)CreateBinder(typeof(InstallActivity), new AmlParam());
+            InstallBinder binder = Host.Load<InstallBinder>(typeof(InstallActivity), new AmlParam());
             Assert.Equal(ServiceStartMode.Automatic, binder.StartMode);
             Assert.Equal(ServiceType.Win32OwnProcess, binder.ServiceType);
             Assert.Equal(ServiceErrorControl.Normal, binder.ErrorControl);
@@ -45,7 +26,7 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
             binder.ErrorControl = ServiceErrorControl.Ignore;
             binder.Interactive = true;
 
-            InstallBinder loaded = new InstallBinder(Save(binder));
+            InstallBinder loaded = new InstallBinder(Host.Save(binder));
             Assert.Equal(@"C:\svc\svc.exe|My service|.\svcuser|pw",
                 string.Join("|", loaded.ServicePath, loaded.DisplayName, loaded.ServiceUsername, loaded.ServicePassword));
             Assert.Equal(ServiceStartMode.Manual, loaded.StartMode);
@@ -57,11 +38,11 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [Fact]
         public void ListSavesTheDatasetAndDevices()
         {
-            ListBinder binder = (ListBinder)CreateBinder(typeof(ListActivity), new AmlParam());
+            ListBinder binder = Host.Load<ListBinder>(typeof(ListActivity), new AmlParam());
             binder.Dataset = "services";
             binder.ListDevices = true;
 
-            ListBinder loaded = new ListBinder(Save(binder));
+            ListBinder loaded = new ListBinder(Host.Save(binder));
             Assert.Equal("services", loaded.Dataset);
             Assert.True(loaded.ListDevices);
         }
@@ -73,11 +54,11 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [InlineData(typeof(UninstallActivity))]
         public void ServiceStepsSaveTheServiceName(Type activity)
         {
-            ServiceControlBinder binder = (ServiceControlBinder)CreateBinder(activity, new AmlParam());
+            ServiceControlBinder binder = Host.Load<ServiceControlBinder>(activity, new AmlParam());
             binder.ServiceName = "Spooler";
             binder.ShowDevices = true;
 
-            ServiceControlBinder loaded = (ServiceControlBinder)CreateBinder(activity, Save(binder));
+            ServiceControlBinder loaded = Host.Load<ServiceControlBinder>(activity, Host.Save(binder));
             Assert.Equal("Spooler", loaded.ServiceName);
             Assert.True(loaded.ShowDevices);
         }
@@ -85,11 +66,11 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [Fact]
         public void StopSavesStopDependents()
         {
-            StopBinder binder = (StopBinder)CreateBinder(typeof(StopActivity), new AmlParam());
+            StopBinder binder = Host.Load<StopBinder>(typeof(StopActivity), new AmlParam());
             binder.ServiceName = "W32Time";
             binder.StopDependents = true;
 
-            StopBinder loaded = new StopBinder(Save(binder));
+            StopBinder loaded = new StopBinder(Host.Save(binder));
             Assert.Equal("W32Time", loaded.ServiceName);
             Assert.True(loaded.StopDependents);
         }
@@ -97,11 +78,11 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [Fact]
         public void StateSavesTheVariable()
         {
-            StateBinder binder = (StateBinder)CreateBinder(typeof(StateActivity), new AmlParam());
+            StateBinder binder = Host.Load<StateBinder>(typeof(StateActivity), new AmlParam());
             binder.ServiceName = "W32Time";
             binder.VariableName = "state";
 
-            StateBinder loaded = new StateBinder(Save(binder));
+            StateBinder loaded = new StateBinder(Host.Save(binder));
             Assert.Equal("W32Time", loaded.ServiceName);
             Assert.Equal("state", loaded.VariableName);
         }
@@ -111,27 +92,22 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
         [InlineData(false, "REMOTE SERVICENAME SHOWDEVICES")]
         public void OnlyARemoteStepSavesTheAccount(bool remote, string expected)
         {
-            AmlParam parameters = new AmlParam();
-            parameters.Set("MACHINENAME", "server");
-            parameters.Set("USERNAME", "admin");
-            parameters.Set("DOMAIN", "corp");
-            parameters.Set("PASSWORD", "secret");
-            parameters.Set("SERVICENAME", "Spooler");
-            StartBinder binder = new StartBinder(parameters);
+            StartBinder binder = new StartBinder(Host.Params("MACHINENAME", "server", "USERNAME", "admin", "DOMAIN", "corp",
+                "PASSWORD", "secret", "SERVICENAME", "Spooler"));
             if (remote)
                 binder.UseRemote = true;
             else
                 binder.IsLocal = true;
 
             List<string> names = new List<string>();
-            foreach (KeyValuePair<string, string> value in Save(binder))
+            foreach (KeyValuePair<string, string> value in Host.Save(binder))
                 names.Add(value.Key);
             names.Sort();
             List<string> expectedNames = new List<string>(expected.Split(' '));
             expectedNames.Sort();
             Assert.Equal(expectedNames, names);
 
-            StartBinder loaded = new StartBinder(Save(binder));
+            StartBinder loaded = new StartBinder(Host.Save(binder));
             Assert.Equal(remote, loaded.UseRemote);
             Assert.Equal(!remote, loaded.IsLocal);
             Assert.Equal(remote ? "secret" : string.Empty, loaded.RemotePassword);
