@@ -1,3 +1,4 @@
+using System.Drawing;
 using BelveNex.Plugins.UI;
 using BelveNex.Plugins.SystemPlugin.UI.Actions;
 using Xunit;
@@ -19,10 +20,10 @@ namespace BelveNex.Plugins.SystemPlugin.Tests
 
 			foreach(ActionPresentation presentation in presentations)
 			{
-				Assert.Equal(16, presentation.ActionIcon16.Width);
-				Assert.Equal(32, presentation.ActionIcon32.Height);
-				Assert.Equal(48, presentation.ActionIcon48.Width);
-				Assert.Equal(64, presentation.ActionIcon64.Height);
+				Assert.Equal(new Size(16, 16), presentation.ActionIcon16.Size);
+				Assert.Equal(new Size(32, 32), presentation.ActionIcon32.Size);
+				Assert.Equal(new Size(48, 48), presentation.ActionIcon48.Size);
+				Assert.Equal(new Size(64, 64), presentation.ActionIcon64.Size);
 			}
 		}
 	}
