@@ -53,7 +53,10 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Run
                     break;
 
             }
-            txtStartupFolder.Text = Path.GetDirectoryName(e.NewValue).Replace("%%", " + ");
+            // A root path has no folder and an invalid path throws; both leave the folder empty.
+            string strFolder = null;
+            try { strFolder = Path.GetDirectoryName(e.NewValue); } catch (Exception) { }
+            txtStartupFolder.Text = (strFolder ?? string.Empty).Replace("%%", " + ");
         }
 
         void StartMenu_ItemSelected(object sender, ShortcutSelectedEventArgs e)
@@ -63,8 +66,9 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Run
                 StartMenuShortcut shortcut = (e.Shortcut as StartMenuShortcut);
                 txtRun.Text = shortcut.Path ?? string.Empty;
                 cmbRunAppAs.SelectedValue = ApplicationRunType.Plain;
+                // The path is quoted before the arguments, so a path with spaces stays one token.
                 if (shortcut.Arguments != null)
-                    txtRun.Text += " " + shortcut.Arguments;
+                    txtRun.Text = "\"" + txtRun.Text + "\" " + shortcut.Arguments;
                 txtStartupFolder.Text = (shortcut.WorkingDirectory ?? string.Empty).Replace("%%", " + ");
                 // Only the first occurrence of the %ProgramFiles(x86)% token is rewritten into the
                 // %Environ("ProgramFiles(x86)")% form. The match ignores case.

@@ -48,7 +48,13 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Run
 					break;
 			}
 
-			Binder.StartupFolder = Path.GetDirectoryName(e.NewValue).Replace("%%", " + ");
+			string folder = null;
+			try
+			{
+				folder = Path.GetDirectoryName(e.NewValue);
+			}
+			catch (System.Exception) { }
+			Binder.StartupFolder = (folder ?? string.Empty).Replace("%%", " + ");
 		}
 
 		private void StartMenu_ItemSelected(object sender, ShortcutSelectedEventArgs e)
@@ -59,7 +65,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Run
 				Binder.CommandLine = shortcut.Path ?? string.Empty;
 				Binder.RunAs = ApplicationRunType.Asynchronous;
 				if (shortcut.Arguments != null)
-					Binder.CommandLine = txtRun.Text + " " + shortcut.Arguments;
+					Binder.CommandLine = "\"" + txtRun.Text + "\" " + shortcut.Arguments;
 				Binder.StartupFolder = (shortcut.WorkingDirectory ?? string.Empty).Replace("%%", " + ");
 				var x86ProgramFilesIndex = Binder.StartupFolder.IndexOf("%ProgramFiles(x86)%", System.StringComparison.InvariantCultureIgnoreCase);
 				if (x86ProgramFilesIndex >= 0)
