@@ -491,7 +491,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
             bw = new BackgroundWorker();
             bw.WorkerReportsProgress = true;
             bw.WorkerSupportsCancellation = true;
-            bw.DoWork += dowork.Invoke;
+            bw.DoWork += dowork;
         }
 
         /// <summary>
@@ -713,9 +713,11 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
         {
             for (int i = 0; i < listview.Items.Count; i++)
             {
-                if ((string)listview.Items[i] == item)
+                if (listview.Items[i].ToString() == item)
                 {
-                    bFire = false;
+                    // Only listNamespace_SelectionChanged reads and re-arms the flag.
+                    if (listview == listNamespace)
+                        bFire = false;
                     // The selection is marshalled to the dispatcher because this method is also
                     // called from bwNamespace_DoWork on a worker thread.
                     listview.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new SetIndexDelegate(SetIndex), i, new object[] { listview, item });
@@ -830,10 +832,10 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
 
         private void listNamespace_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // The handler skips its work while a class search is already queued as Check, so a
-            // second click cannot queue a second run. In that case, and for a programmatic
-            // selection, it only re-arms bFire.
-            if (listNamespace.SelectedValue == null || bFire == false || GlobalMessage[Convert.ToInt32(group.Classes)] == CtrlBW.CheckClassBW)
+            // A click while a class search is queued as Check queues it again for the new
+            // namespace; the check worker still starts one run. For a programmatic selection the
+            // handler only re-arms bFire.
+            if (listNamespace.SelectedValue == null || bFire == false)
             {
                 bFire = true;
             }
@@ -939,7 +941,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                     TempList.Clear();
                 }
             }
-            catch (ManagementException)
+            catch (ManagementException ex)
             {
                 if (bwClass.CancellationPending)
                 {
@@ -947,6 +949,8 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                     UIClass_State = state.Before;
                     return false;
                 }
+                ClassStatus = "Class: " + ex.Message;
+                return false;
             }
             return true;
         }
@@ -968,9 +972,9 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
 
         private void listClass_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // A property fetch that is already queued as Check is not requeued. The WQL preview is
+            // A property fetch that is already queued as Check is queued again. The WQL preview is
             // reset to a bare SELECT on the newly chosen class.
-            if (listClass.SelectedValue == null || GlobalMessage[Convert.ToInt32(group.Properties)] == CtrlBW.CheckPropertyBW)
+            if (listClass.SelectedValue == null)
             {
                 return;
             }
@@ -1038,7 +1042,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                     }
                 }
             }
-            catch (ManagementException)
+            catch (ManagementException ex)
             {
                 if (bwProperty.CancellationPending)
                 {
@@ -1046,6 +1050,8 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                     UIProperty_State = state.Before;
                     return false;
                 }
+                PropertyStatus = "Property: " + ex.Message;
+                return false;
             }
             return true;
         }
@@ -1058,7 +1064,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
 
         private void listProperty_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (listProperty.SelectedValue == null || GlobalMessage[Convert.ToInt32(group.Values)] == CtrlBW.CheckValueBW)
+            if (listProperty.SelectedValue == null)
             {
                 return;
             }
@@ -1131,20 +1137,19 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                     {
                         if (!bwValue.CancellationPending)
                         {
-                            // Array-valued properties produce no ValueItem at all, so they never
-                            // appear in the value list and cannot become a condition.
-                            if (obj.Properties[prop.ToString()].IsArray)
+                            // Array-valued and null properties produce no ValueItem at all, so they
+                            // never appear in the value list and cannot become a condition.
+                            if (obj.Properties[prop.ToString()].IsArray || obj.GetPropertyValue(prop.ToString()) == null)
                             {
                             }
                             else
                             {
-                                if (obj.Properties[prop.ToString()].Type.ToString().Equals("String"))
+                                if (obj.GetPropertyValue(prop.ToString()) is string)
                                 {
-                                    // String-typed properties are quoted in single quotes and
-                                    // other types are written bare. The value text is taken as-is,
-                                    // so a string that contains a quote goes into the WQL
-                                    // unchanged.
-                                    string val = strDot + prop.ToString() + " = '" + obj.GetPropertyValue(prop.ToString()).ToString().TrimEnd() + "'";
+                                    // String, date-time and reference values are quoted in single
+                                    // quotes, with backslashes and quotes escaped as WQL wants;
+                                    // other types are written bare.
+                                    string val = strDot + prop.ToString() + " = '" + obj.GetPropertyValue(prop.ToString()).ToString().TrimEnd().Replace("\\", "\\\\").Replace("'", "\\'") + "'";
                                     ValueItem VI = new ValueItem(val, parentitem);
                                     TempList.Add(VI);
                                 }
@@ -1180,7 +1185,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                     TempList.Clear();
                 }
             }
-            catch (ManagementException)
+            catch (ManagementException ex)
             {
                 if (bwValue.CancellationPending)
                 {
@@ -1188,6 +1193,8 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                     UIValue_State = state.Before;
                     return false;
                 }
+                ValueStatus = "Value: " + ex.Message;
+                return false;
             }
             return true;
         }
@@ -1334,7 +1341,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
             {
                 if (bwCheckWorkers.IsBusy)
                 {
-                    bwCheckWorkers.DoWork -= bwValue_DoWork;
+                    bwCheckWorkers.DoWork -= bwCheckWorkers_DoWork;
                     bwCheckWorkers.CancelAsync();
                     bwCheckWorkers.Dispose();
                 }
@@ -1575,7 +1582,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
             {
                 // Container lookup is only safe once the generator has created the containers.
                 // With virtualization, a selected item scrolled out of view has no container, and
-                // item would then be null.
+                // item is then null and only the list takes the focus.
                 if (listClass.HasItems && listClass.ItemContainerGenerator.Status == System.Windows.Controls.Primitives.GeneratorStatus.ContainersGenerated)
                 {
                     ListViewItem item;
@@ -1584,7 +1591,8 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                     else
                         item = (ListViewItem)listClass.ItemContainerGenerator.ContainerFromIndex(0);
                     listClass.Focus();
-                    item.Focus();
+                    if (item != null)
+                        item.Focus();
                 }
             }
         }
@@ -1608,7 +1616,8 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                     else
                         item = (ListViewItem)listProperty.ItemContainerGenerator.ContainerFromIndex(0);
                     listProperty.Focus();
-                    item.Focus();
+                    if (item != null)
+                        item.Focus();
                 }
             }
             else if (e.Key == Key.Left)
@@ -1621,7 +1630,8 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                     else
                         item = (ListViewItem)listNamespace.ItemContainerGenerator.ContainerFromIndex(0);
                     listNamespace.Focus();
-                    item.Focus();
+                    if (item != null)
+                        item.Focus();
                 }
             }
         }
@@ -1645,7 +1655,8 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                     else
                         item = (ListViewItem)listValue.ItemContainerGenerator.ContainerFromIndex(0);
                     listValue.Focus();
-                    item.Focus();
+                    if (item != null)
+                        item.Focus();
                 }
             }
             else if (e.Key == Key.Left)
@@ -1658,7 +1669,8 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                     else
                         item = (ListViewItem)listClass.ItemContainerGenerator.ContainerFromIndex(0);
                     listClass.Focus();
-                    item.Focus();
+                    if (item != null)
+                        item.Focus();
                 }
             }
         }
@@ -1682,7 +1694,8 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                     else
                         item = (ListViewItem)listProperty.ItemContainerGenerator.ContainerFromIndex(0);
                     listProperty.Focus();
-                    item.Focus();
+                    if (item != null)
+                        item.Focus();
                 }
             }
         }

@@ -16,5 +16,11 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
         public string Child { get; private set; }
 
         public string ItemType { get; private set; }
+
+        /// <summary>The condition, as the value search box's Enter matches it.</summary>
+        public override string ToString()
+        {
+            return Child;
+        }
     }
 }
