@@ -50,10 +50,12 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Printer
             {
                 // The default queue's full name is shown as the current system default printer,
                 // independent of the printer chosen in the combo box.
-                LocalPrintServer localPrintServer = new LocalPrintServer();
-                PrintQueue defaultPrintQueue = localPrintServer.DefaultPrintQueue;
-                string printerName = defaultPrintQueue.FullName;
-                this.CurrentPrinter.Content = printerName;
+                using (LocalPrintServer localPrintServer = new LocalPrintServer())
+                using (PrintQueue defaultPrintQueue = localPrintServer.DefaultPrintQueue)
+                {
+                    string printerName = defaultPrintQueue.FullName;
+                    this.CurrentPrinter.Content = printerName;
+                }
             }
         }
 
