@@ -73,7 +73,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Dialog
         public void SendDwordBrowserData(string dwordName, string dwordValue)
         {
             if (dwordBrowserHandler != null)
-                dwordBrowserHandler(ValuenameDword, ValueDataDword);
+                dwordBrowserHandler(dwordName, dwordValue);
 
         }
 
