@@ -59,7 +59,6 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
       
         private void CreateEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            var param = args.Parameters;
             // Only the password is copied by hand; with AutowireBinder set, the other fields are
             // not saved in this handler. The password is copied even for a local target.
             this.Binder.RemotePassword = this.txtPassword.Password;

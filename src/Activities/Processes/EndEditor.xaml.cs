@@ -63,16 +63,14 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
 
         void EndEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            ((ProcessBinder)Binder).RemotePassword = txtPassword.Password;
+            Binder.RemotePassword = txtPassword.Password;
         }
 
         void EndEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            AmlParam parms = args.Parameters;
-
             expProcesses.IsExpanded = true;
             // The PasswordBox is not data-bound, so the saved password is pushed back in by hand.
-            txtPassword.Password = ((ProcessBinder)Binder).RemotePassword;
+            txtPassword.Password = Binder.RemotePassword;
         }
 
         void EndEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)

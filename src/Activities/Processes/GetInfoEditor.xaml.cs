@@ -61,14 +61,14 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
 
         void GetInfoEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            ((ProcessBinder)Binder).RemotePassword = txtPassword.Password;
+            Binder.RemotePassword = txtPassword.Password;
         }
 
         void GetInfoEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             expProcesses.IsExpanded = true;
             // The PasswordBox has no binding, so the stored password is restored by hand on load.
-            txtPassword.Password = ((ProcessBinder)Binder).RemotePassword;
+            txtPassword.Password = Binder.RemotePassword;
         }
 
         void GetInfoEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)

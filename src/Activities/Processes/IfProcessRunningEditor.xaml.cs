@@ -28,9 +28,9 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
         {
             InitializeComponent();
 
-            this.ActivityChanged += SetPriorityEditor_ActivityChanged;
-            this.ActivityValidating += SetPriorityEditor_ActivityValidating;
-            this.ActivityChanging += SetPriorityEditor_ActivityChanging;
+            this.ActivityChanged += IfProcessRunningEditor_ActivityChanged;
+            this.ActivityValidating += IfProcessRunningEditor_ActivityValidating;
+            this.ActivityChanging += IfProcessRunningEditor_ActivityChanging;
 
             // Set in the constructor, so Processes is never null when the dropdown opens.
             Processes = new ObservableCollection<ProcessInfo>();
@@ -59,8 +59,8 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
             this.Processes.Clear();
             try
             {
-                foreach (ProcessInfo service in manager.FindAllProcesses(true))
-                    Processes.Add(service);
+                foreach (ProcessInfo process in manager.FindAllProcesses(true))
+                    Processes.Add(process);
             }
             finally
             {
@@ -78,7 +78,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
         /// The password box is unbound; its value must be copied into the binder before the step
         /// changes or it is lost.
         /// </summary>
-        void SetPriorityEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        void IfProcessRunningEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             this.Binder.RemotePassword = this.txtPassword.Password;
         }
@@ -87,7 +87,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
         /// Restores the stored password and expands the remote section only when Locality is
         /// Remote.
         /// </summary>
-        void SetPriorityEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        void IfProcessRunningEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             this.expProcesses.IsExpanded = true;
             this.expRemote.IsExpanded = this.Binder.Locality == ProcessLocality.Remote;
@@ -98,7 +98,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
         /// IsValid stays false unless every required field for the chosen locality, criteria and
         /// dataset option is non-blank; the first gap stops validation.
         /// </summary>
-        void SetPriorityEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        void IfProcessRunningEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             args.IsValid = false;
 

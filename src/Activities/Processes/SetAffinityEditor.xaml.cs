@@ -71,12 +71,10 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
         }
         private void SetAffinityEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            var param = args.Parameters;
         }
 
         private void SetAffinityEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            var param = args.Parameters;
             this.expProcesses.IsExpanded = true;
         }
 

@@ -63,19 +63,15 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
 
         void SetPriorityEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            AmlParam parms = args.Parameters;
-
-            ((ProcessBinder)Binder).RemotePassword = txtPassword.Password;
+            Binder.RemotePassword = txtPassword.Password;
         }
 
         void SetPriorityEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            AmlParam parms = args.Parameters;
-
             expProcesses.IsExpanded = true;
             // The PasswordBox is not data-bound, so the stored password has to be copied in by
             // hand when an activity loads.
-            txtPassword.Password = ((ProcessBinder)Binder).RemotePassword;
+            txtPassword.Password = Binder.RemotePassword;
         }
 
         void SetPriorityEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)

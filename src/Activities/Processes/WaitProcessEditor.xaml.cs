@@ -61,8 +61,8 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
                     // Any failure connecting or listing is swallowed; the user sees only the
                     // processes gathered before the error.
                     manager.Connect();
-                    foreach (ProcessInfo service in manager.FindAllProcesses(true))
-                        Processes.Add(service);
+                    foreach (ProcessInfo process in manager.FindAllProcesses(true))
+                        Processes.Add(process);
                 }
                 catch { }
             }

@@ -78,10 +78,8 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Services
             if (!Validate(cmbServiceName, !string.IsNullOrWhiteSpace(cmbServiceName.Text), R.SpecifyServiceName))
                 return;
 
-            bool? remote = rbRemote.IsChecked;
-            // A null IsChecked gives false from GetValueOrDefault, so the null test adds nothing;
-            // remote fields are checked only when Remote is chosen.
-            if (remote.GetValueOrDefault() && remote != null)
+            // Remote fields are checked only when Remote is chosen.
+            if (rbRemote.IsChecked == true)
             {
                 if (!Validate(txtMachineName, !string.IsNullOrWhiteSpace(txtMachineName.Text), R.SpecifyMachineName))
                     return;
@@ -98,8 +96,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Services
 
         private void Locality_Toggled(object sender, RoutedEventArgs e)
         {
-            var remote = rbRemote.IsChecked;
-            bool isRemote = (remote.GetValueOrDefault() && remote != null);
+            bool isRemote = rbRemote.IsChecked == true;
 
             grRemote.IsEnabled = isRemote;
             // Show devices is only offered for the local computer; choosing remote also clears it

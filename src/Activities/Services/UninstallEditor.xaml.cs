@@ -91,10 +91,10 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Services
 		/// </summary>
 		private void cmbServiceName_DropDownOpened(object sender, EventArgs e)
 		{
-			string tempvar = this.cmbServiceName.Text;
+			string currentValue = this.cmbServiceName.Text;
 			Binder.RemotePassword = this.txtPassword.Password;
 			Binder.RebuildServiceList();
-			this.cmbServiceName.Text = tempvar;
+			this.cmbServiceName.Text = currentValue;
 		}
 
 		/// <summary>
