@@ -77,7 +77,7 @@ namespace BelveNex.Plugins.SystemPlugin.Binders.Computer
             set { SetProperty(ref mPort, value); }
         }
 
-        /// <summary>The date and time expression of setSystenTime, copied by the editor.</summary>
+        /// <summary>The date and time expression of setSystemTime, copied by the editor.</summary>
         public string ExpressionValue
         {
             get { return mExpressionValue; }

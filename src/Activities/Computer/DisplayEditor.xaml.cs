@@ -22,21 +22,21 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
             DataContext = this;
 
             //events
-            ActivityChanged += new ActivityChangedEventHandler(Binder_ActivityChanged);
-            ActivityChanging += new ActivityChangingEventHandler(Binder_ActivityChanging);
-            ActivityValidating += new ActivityValidateEventHandler(Binder_ActivityValidating);
+            ActivityChanged += new ActivityChangedEventHandler(DisplayEditor_ActivityChanged);
+            ActivityChanging += new ActivityChangingEventHandler(DisplayEditor_ActivityChanging);
+            ActivityValidating += new ActivityValidateEventHandler(DisplayEditor_ActivityValidating);
 
             cmbColorDepth.ItemsSource = DisplayBase.GetAllBit();
             cmbDisplayFrequency.ItemsSource = DisplayBase.GetAllFrequency();
             cmbWidth.ItemsSource = DisplayBase.GetAllWidth();
-            cmbHeiht.ItemsSource = DisplayBase.GetAllHeight();
+            cmbHeight.ItemsSource = DisplayBase.GetAllHeight();
             cmbDisplayDevice.ItemsSource = DisplayBase.GetAllDevice();
             Resolution.Content = DisplayClient.Width() + " x " + DisplayClient.Height();
             Color.Content = DisplayClient.bit() + " bits";
             Frequency.Content = DisplayClient.Frequency() + " Hz";
 
-            sliVolumeScale.Minimum = 0;
-            sliVolumeScale.Maximum = DisplayBase.TotalWidth();       
+            sliResolution.Minimum = 0;
+            sliResolution.Maximum = DisplayBase.TotalWidth();       
         }
 
         #region PropertyChangedClass----------------------------------------------
@@ -78,7 +78,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
         #region myList--------
 
         public List<string> myHeight = DisplayBase.GetHeight();
-        public List<string> myWidht = DisplayBase.GetWidth();
+        public List<string> myWidth = DisplayBase.GetWidth();
 
         #endregion
 
@@ -90,22 +90,22 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
 
         #region ActivityValidating
 
-        void Binder_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        void DisplayEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             args.IsValid = false;
-            if (!Validate((IValidatingControl)cmbColorDepth,
+            if (!Validate(cmbColorDepth,
                 !string.IsNullOrEmpty(cmbColorDepth.Text),
                 BelveNex.Resources.Plugins.SystemPlugin.R.ErrorColorDepthEmpty)) return;
-            if (!Validate((IValidatingControl)cmbDisplayFrequency,
+            if (!Validate(cmbDisplayFrequency,
                  !string.IsNullOrEmpty(cmbDisplayFrequency.Text),
                 BelveNex.Resources.Plugins.SystemPlugin.R.ErrorDisplayFrequencyEmpty)) return;
-            if (!Validate((IValidatingControl)cmbWidth,
+            if (!Validate(cmbWidth,
                 !string.IsNullOrEmpty(cmbWidth.Text),
                 BelveNex.Resources.Plugins.SystemPlugin.R.ErrorWidthEmpty)) return;
-            if (!Validate((IValidatingControl)cmbHeiht,
-                !string.IsNullOrEmpty(cmbHeiht.Text), 
+            if (!Validate(cmbHeight,
+                !string.IsNullOrEmpty(cmbHeight.Text), 
                 BelveNex.Resources.Plugins.SystemPlugin.R.ErrorHeightEmpty)) return;
-            if (!Validate((IValidatingControl)cmbDisplayDevice,
+            if (!Validate(cmbDisplayDevice,
                 !string.IsNullOrEmpty(cmbDisplayDevice.Text),
                 BelveNex.Resources.Plugins.SystemPlugin.R.ErrorDisplayDeviceEmpty)) return;
             args.IsValid = true;
@@ -115,7 +115,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
 
         #region ActivityChanging
 
-        void Binder_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        void DisplayEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             Binder.Save(args.Parameters, this);
         }
@@ -124,7 +124,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
 
         #region ActivityChanged
 
-        void Binder_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        void DisplayEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             Binder = args.Binder as DisplayBinder;
             dataExpander.IsExpanded = true;
@@ -136,28 +136,28 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
         private void DisplayButton_Click(object sender, RoutedEventArgs e)
         {
 
-            List<string> nameOfDevice = DisplayBase.DeviceName();
-            bool check=false;
+            List<string> deviceNames = DisplayBase.DeviceName();
+            bool deviceFound=false;
             string deviceName = cmbDisplayDevice.Text;
-           for (int j = 0; j < nameOfDevice.Count; j++)
+           for (int j = 0; j < deviceNames.Count; j++)
               {
-                  if (deviceName.Equals(nameOfDevice[j]))
+                  if (deviceName.Equals(deviceNames[j]))
                   {
-                      check = true;
+                      deviceFound = true;
                   }
               }
-              if (check)
+              if (deviceFound)
               {
-                string BitD = DisplayClient.bit();
-                string FrequencyD = DisplayClient.Frequency();
-                string Widthd = DisplayClient.Width();
-                string Heighth = DisplayClient.Height();
+                string previousBits = DisplayClient.bit();
+                string previousFrequency = DisplayClient.Frequency();
+                string previousWidth = DisplayClient.Width();
+                string previousHeight = DisplayClient.Height();
               MessageBox.Show(string.Format(BelveNex.Resources.Plugins.SystemPlugin.R.DisplayTestButtonFormatString,
                                            Environment.NewLine), "Information", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                   try
                   {
-                      RuntimeResolution r = new RuntimeResolution(Convert.ToInt32(cmbWidth.Text),
-                                                                    Convert.ToInt32(cmbHeiht.Text),
+                      new RuntimeResolution(Convert.ToInt32(cmbWidth.Text),
+                                                                    Convert.ToInt32(cmbHeight.Text),
                                                                     Convert.ToInt32(cmbColorDepth.Text),
                                                                     Convert.ToInt32(cmbDisplayFrequency.Text));
                       if (MessageBox.Show(BelveNex.Resources.Plugins.SystemPlugin.R.DisplayTestconfirmation, "Confirmation", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
@@ -168,10 +168,10 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
                       }
                       else
                       {
-                          CResolution x = new CResolution(Convert.ToInt32(Widthd),
-                                                               Convert.ToInt32(Heighth),
-                                                              Convert.ToInt32(BitD),
-                                                              Convert.ToInt32(FrequencyD));
+                          new CResolution(Convert.ToInt32(previousWidth),
+                                                               Convert.ToInt32(previousHeight),
+                                                              Convert.ToInt32(previousBits),
+                                                              Convert.ToInt32(previousFrequency));
                       }
                   }
                   catch (Exception)
@@ -185,13 +185,13 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
               }                
         }
 
-        private void sliVolumeScale_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        private void sliResolution_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {       
-            string z = e.NewValue.ToString();
+            string sliderValue = e.NewValue.ToString();
             try
             {
-                cmbWidth.Text = myWidht[Convert.ToInt32(z) - 1].ToString();             
-                cmbHeiht.Text = myHeight[Convert.ToInt32(z) - 1].ToString();    
+                cmbWidth.Text = myWidth[Convert.ToInt32(sliderValue) - 1];             
+                cmbHeight.Text = myHeight[Convert.ToInt32(sliderValue) - 1];    
             }
             catch (Exception )
             {

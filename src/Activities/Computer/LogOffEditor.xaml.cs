@@ -15,9 +15,9 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
             InitializeComponent();
 
             //events
-            ActivityChanged += new ActivityChangedEventHandler(Binder_ActivityChanged);
-            ActivityChanging += new ActivityChangingEventHandler(Binder_ActivityChanging);
-            ActivityValidating += new ActivityValidateEventHandler(Binder_ActivityValidating);
+            ActivityChanged += new ActivityChangedEventHandler(LogOffEditor_ActivityChanged);
+            ActivityChanging += new ActivityChangingEventHandler(LogOffEditor_ActivityChanging);
+            ActivityValidating += new ActivityValidateEventHandler(LogOffEditor_ActivityValidating);
             
         }
 
@@ -29,7 +29,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
 
         #region ActivityValidating
 
-        void Binder_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        void LogOffEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             args.IsValid = true;
         }
@@ -38,7 +38,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
 
         #region ActivityChanging
 
-        void Binder_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        void LogOffEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             Binder.Save(args.Parameters, this);
         }
@@ -47,7 +47,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
 
         #region ActivityChanged
 
-        void Binder_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        void LogOffEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             Binder = args.Binder as LogOffBinder;
             dataExpander.IsExpanded = true;

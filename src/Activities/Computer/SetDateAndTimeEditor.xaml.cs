@@ -67,7 +67,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
         {
             if (Binder.SetDateAndTimeType == SetDateAndTimeType.SetTimeTo)
             {
-                Binder.ExpressionValue = setSystenTime.Expression;
+                Binder.ExpressionValue = setSystemTime.Expression;
             }
             Binder.Save(args.Parameters, this);
         }
@@ -79,10 +79,10 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Computer
             ActivityChangedEventArgs args)
         {
             Binder = args.Binder as Binders.Computer.SetDateAndTimeBinder;
-            setSystenTime.Reset();
+            setSystemTime.Reset();
             if (Binder.SetDateAndTimeType == SetDateAndTimeType.SetTimeTo)
             {
-                setSystenTime.Expression = Binder.ExpressionValue;
+                setSystemTime.Expression = Binder.ExpressionValue;
             }
             dataExpander.IsExpanded = true;
         }
