@@ -33,7 +33,6 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Clipboard
 
 		private void CopyEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
 		{
-			AmlParam parameters = args.Parameters;
 		}
 
 		private void CopyEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)

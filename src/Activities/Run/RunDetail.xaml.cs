@@ -17,7 +17,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Run
 		{
 			InitializeComponent();
 
-			ActivityChanged += RunEditor_ActivityChanged;
+			ActivityChanged += RunDetail_ActivityChanged;
 			ActivityValidating += RunDetail_ActivityValidating;
 		}
 
@@ -44,7 +44,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Run
 			                         Binder.CaptureStdErrToFile;
 		}
 
-		private void RunEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+		private void RunDetail_ActivityChanged(object sender, ActivityChangedEventArgs args)
 		{
 			Autoexpand();
 		}

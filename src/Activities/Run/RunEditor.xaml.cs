@@ -174,14 +174,13 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Run
                 cmbTerminateScale.SelectedValue = parameters.GetString("TERMINATEAFTERTIMEOUTSCALE").GetFromParameter<TimeScaleType>();
             }
 
-            string str;
             // Each field gets its text even when empty. Its checkbox is ticked only for a
             // non-empty value, and that in turn enables the field through its binding.
-            cbPopulatePid.IsChecked = !string.IsNullOrEmpty(cmbPopulatePid.Text = str = parameters.GetString("PROCESSIDVARIABLE"));
-            cbPopulateDs.IsChecked = !string.IsNullOrEmpty(txtPopulateDs.Text = str = parameters.GetString("RESULTDATASET"));
-            cbPopulateWinClass.IsChecked = !string.IsNullOrEmpty(cmbPopulateWinClass.Text = str = parameters.GetString("WINDOWCLASSVARIABLE"));
-            cbPopulateWinHandle.IsChecked = !string.IsNullOrEmpty(cmbPopulateWinHandle.Text = str = parameters.GetString("WINDOWHANDLEVARIABLE"));
-            cbPopulateWinTitle.IsChecked = !string.IsNullOrEmpty(cmbPopulateWinTitle.Text = str = parameters.GetString("WINDOWTITLEVARIABLE"));
+            cbPopulatePid.IsChecked = !string.IsNullOrEmpty(cmbPopulatePid.Text = parameters.GetString("PROCESSIDVARIABLE"));
+            cbPopulateDs.IsChecked = !string.IsNullOrEmpty(txtPopulateDs.Text = parameters.GetString("RESULTDATASET"));
+            cbPopulateWinClass.IsChecked = !string.IsNullOrEmpty(cmbPopulateWinClass.Text = parameters.GetString("WINDOWCLASSVARIABLE"));
+            cbPopulateWinHandle.IsChecked = !string.IsNullOrEmpty(cmbPopulateWinHandle.Text = parameters.GetString("WINDOWHANDLEVARIABLE"));
+            cbPopulateWinTitle.IsChecked = !string.IsNullOrEmpty(cmbPopulateWinTitle.Text = parameters.GetString("WINDOWTITLEVARIABLE"));
 
             // DOS is applied after ASEXPLORER, so DOS wins if an activity has both. With neither
             // key present, the run type is Plain.
@@ -191,10 +190,10 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Run
             if (parameters.Has("DOS"))
                 cmbRunAppAs.SelectedValue = ApplicationRunType.FromDos;
 
-            cbCaptureOutputToVar.IsChecked = !string.IsNullOrEmpty(cmbCaptureOutputToVar.Text = str = parameters.GetString("OUTPUTVARIABLE"));
-            cbCaptureOutputToFile.IsChecked = !string.IsNullOrEmpty(txtCaptureOutputToFile.Text = str = parameters.GetString("OUTPUTFILE"));
-            cbCaptureStderrToVar.IsChecked = !string.IsNullOrEmpty(cmbCaptureStderrToVar.Text = str = parameters.GetString("ERRORVARIABLE"));
-            cbCaptureStderrToFile.IsChecked = !string.IsNullOrEmpty(txtCaptureStderrToFile.Text = str = parameters.GetString("ERRORFILE"));
+            cbCaptureOutputToVar.IsChecked = !string.IsNullOrEmpty(cmbCaptureOutputToVar.Text = parameters.GetString("OUTPUTVARIABLE"));
+            cbCaptureOutputToFile.IsChecked = !string.IsNullOrEmpty(txtCaptureOutputToFile.Text = parameters.GetString("OUTPUTFILE"));
+            cbCaptureStderrToVar.IsChecked = !string.IsNullOrEmpty(cmbCaptureStderrToVar.Text = parameters.GetString("ERRORVARIABLE"));
+            cbCaptureStderrToFile.IsChecked = !string.IsNullOrEmpty(txtCaptureStderrToFile.Text = parameters.GetString("ERRORFILE"));
             cbOverwriteOutputFile.IsChecked = parameters.GetBoolean("OVERWRITEOUTPUTFILE");
             cbOverwriteStderrFile.IsChecked = parameters.GetBoolean("OVERWRITEERRORFILE");
             Autoexpand();

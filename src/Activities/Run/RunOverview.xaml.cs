@@ -18,7 +18,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Run
 		public RunOverview()
 		{
 			InitializeComponent();
-			EditorInitialized += RunEditor_ActivityInitializing;
+			EditorInitialized += RunOverview_ActivityInitializing;
 			ActivityValidating += RunOverview_ActivityValidating;
 		}
 
@@ -97,7 +97,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Run
 			}
 		}
 
-		private void RunEditor_ActivityInitializing(object sender, EditorInitializedEventArgs args)
+		private void RunOverview_ActivityInitializing(object sender, EditorInitializedEventArgs args)
 		{
 			ucStartMenu.DataContext = ((RunPresentation)Action).StartMenu;
 		}
