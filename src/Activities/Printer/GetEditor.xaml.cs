@@ -69,7 +69,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Printer
         {
             args.IsValid = false;
             // The destination variable is required whatever the machine scope.
-            if (!this.Validate(this.cmbDestVar, !string.IsNullOrEmpty(this.cmbDestVar.Text), @R.ErrorSpecifyVariablePrinter))
+            if (!this.Validate(this.cmbDestVar, !string.IsNullOrEmpty(this.cmbDestVar.Text), R.ErrorSpecifyVariablePrinter))
             {
                 return;
             }
@@ -78,24 +78,24 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Printer
             // scope skips all four checks.
             if (this.Binder.MachineScopes == MachineScopes.Remote)
             {
-                if (!this.Validate(this.txtMachineName, !string.IsNullOrWhiteSpace(this.txtMachineName.Text), @R.SpecifyMachineName))
+                if (!this.Validate(this.txtMachineName, !string.IsNullOrWhiteSpace(this.txtMachineName.Text), R.SpecifyMachineName))
                 {
                     return;
                 }
 
-                if (!this.Validate(this.txtDomainName, !string.IsNullOrWhiteSpace(this.txtDomainName.Text), @R.SpecifyDomainName))
+                if (!this.Validate(this.txtDomainName, !string.IsNullOrWhiteSpace(this.txtDomainName.Text), R.SpecifyDomainName))
                 {
                     return;
                 }
 
-                if (!this.Validate(this.txtUsername, !string.IsNullOrWhiteSpace(this.txtUsername.Text), @R.SpecifyUsername))
+                if (!this.Validate(this.txtUsername, !string.IsNullOrWhiteSpace(this.txtUsername.Text), R.SpecifyUsername))
                 {
                     return;
                 }
 
                 // The password box is not data-bound, so its Password is checked directly rather
                 // than through the binder.
-                if (!this.Validate(this.txtPassword, !string.IsNullOrWhiteSpace(this.txtPassword.Password), @R.SpecifyPassword))
+                if (!this.Validate(this.txtPassword, !string.IsNullOrWhiteSpace(this.txtPassword.Password), R.SpecifyPassword))
                 {
                     return;
                 }

@@ -72,7 +72,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Printer
             if (this.Binder.PrinterType == PrinterType.Document)
             {
 
-                if (!this.Validate(this.txtFileName, !string.IsNullOrEmpty(this.txtFileName.Text), @R.ErrorFileMissingSource))
+                if (!this.Validate(this.txtFileName, !string.IsNullOrEmpty(this.txtFileName.Text), R.ErrorFileMissingSource))
                 {
                     return;
                 }
@@ -80,7 +80,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Printer
 
             if (this.Binder.PrinterType == PrinterType.Url)
             {
-                if (!this.Validate(this.txtUrl, !string.IsNullOrEmpty(this.txtUrl.Text), @R.ErrorFileMissingSourceUrl))
+                if (!this.Validate(this.txtUrl, !string.IsNullOrEmpty(this.txtUrl.Text), R.ErrorFileMissingSourceUrl))
                 {
                     return;
                 }
@@ -93,7 +93,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Printer
 
                 if (this.Binder.PrintOnType == PrintOnType.Specify)
                 {
-                    if (!this.Validate(this.cmbPrinterName, !string.IsNullOrEmpty(this.cmbPrinterName.Text), @R.ErrorEmptySpecifyVariablePrinter))
+                    if (!this.Validate(this.cmbPrinterName, !string.IsNullOrEmpty(this.cmbPrinterName.Text), R.ErrorEmptySpecifyVariablePrinter))
                     {
                         return;
                     }
@@ -103,7 +103,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Printer
           
             // The copy count is checked for presence only, so any non-empty text, including a
             // non-number, passes here.
-            if (!this.Validate(this.txtCopy, !string.IsNullOrEmpty(this.txtCopy.Text), @R.ErrorPrinterMissingNoCopy))
+            if (!this.Validate(this.txtCopy, !string.IsNullOrEmpty(this.txtCopy.Text), R.ErrorPrinterMissingNoCopy))
             {
                 return;
             }

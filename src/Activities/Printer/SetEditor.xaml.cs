@@ -97,7 +97,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Printer
             args.IsValid = false;
             // Only a non-empty printer name is required; the text is not checked against the
             // listed printers.
-            if (!this.Validate(this.cmbPrinterName, !string.IsNullOrEmpty(this.cmbPrinterName.Text), @R.ErrorEmptySpecifyVariablePrinter))
+            if (!this.Validate(this.cmbPrinterName, !string.IsNullOrEmpty(this.cmbPrinterName.Text), R.ErrorEmptySpecifyVariablePrinter))
             {
                 return;
             }

@@ -79,22 +79,22 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
             // Remote fields are only required while the remote option is checked.
             if (this.rbRemote.IsChecked == true)
             {
-                if (!this.Validate(this.txtMachineName, !string.IsNullOrWhiteSpace(this.txtMachineName.Text), @R.SpecifyMachineName))
+                if (!this.Validate(this.txtMachineName, !string.IsNullOrWhiteSpace(this.txtMachineName.Text), R.SpecifyMachineName))
                 {
                     return;
                 }
 
-                if (!this.Validate(this.txtDomainName, !string.IsNullOrWhiteSpace(this.txtDomainName.Text), @R.SpecifyDomainName))
+                if (!this.Validate(this.txtDomainName, !string.IsNullOrWhiteSpace(this.txtDomainName.Text), R.SpecifyDomainName))
                 {
                     return;
                 }
 
-                if (!this.Validate(this.txtUsername, !string.IsNullOrWhiteSpace(this.txtUsername.Text), @R.SpecifyUsername))
+                if (!this.Validate(this.txtUsername, !string.IsNullOrWhiteSpace(this.txtUsername.Text), R.SpecifyUsername))
                 {
                     return;
                 }
 
-                if (!this.Validate(this.txtPassword, !string.IsNullOrWhiteSpace(this.txtPassword.Password), @R.SpecifyPassword))
+                if (!this.Validate(this.txtPassword, !string.IsNullOrWhiteSpace(this.txtPassword.Password), R.SpecifyPassword))
                 {
                     return;
                 }
@@ -102,7 +102,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
 
             // The executable is required for both local and remote targets, and is checked after
             // the remote fields.
-            if (!this.Validate(this.txtProcExe, !string.IsNullOrWhiteSpace(this.txtProcExe.Text), @R.SpecifyProcExe))
+            if (!this.Validate(this.txtProcExe, !string.IsNullOrWhiteSpace(this.txtProcExe.Text), R.SpecifyProcExe))
             {
                 return;
             }

@@ -86,7 +86,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
             // neither is checked.
             if (this.rbFindById.IsChecked == true)
             {
-                if (!this.Validate(this.txtProcId, !string.IsNullOrWhiteSpace(this.txtProcId.Text), @R.SpecifyProcessId))
+                if (!this.Validate(this.txtProcId, !string.IsNullOrWhiteSpace(this.txtProcId.Text), R.SpecifyProcessId))
                 {
                     return;
                 }
@@ -95,7 +95,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
             {
                 if (this.rbFindByName.IsChecked == true)
                 {
-                    if (!this.Validate(this.cmbProcName, !string.IsNullOrWhiteSpace(this.cmbProcName.Text), @R.SpecifyProcessName))
+                    if (!this.Validate(this.cmbProcName, !string.IsNullOrWhiteSpace(this.cmbProcName.Text), R.SpecifyProcessName))
                     {
                         return;
                     }
@@ -103,7 +103,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Processes
             }
 
             // The CPU list is only checked for being non-blank, not for its format.
-            if (!this.Validate(this.txtCpus, !string.IsNullOrWhiteSpace(this.txtCpus.Text), @R.PleaseSpecifyCpus))
+            if (!this.Validate(this.txtCpus, !string.IsNullOrWhiteSpace(this.txtCpus.Text), R.PleaseSpecifyCpus))
             {
                 return;
             }

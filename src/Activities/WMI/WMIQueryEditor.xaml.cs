@@ -77,12 +77,12 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.WMI
         {
             args.IsValid = false;
 
-            if (!this.Validate(this.txtQuery, !string.IsNullOrWhiteSpace(this.txtQuery.Text), @R.SpecifyQuery))
+            if (!this.Validate(this.txtQuery, !string.IsNullOrWhiteSpace(this.txtQuery.Text), R.SpecifyQuery))
             {
                 return;
             }
 
-            if (!this.Validate(this.txtDataset, !string.IsNullOrWhiteSpace(this.txtDataset.Text), @R.SpecifyDataSet))
+            if (!this.Validate(this.txtDataset, !string.IsNullOrWhiteSpace(this.txtDataset.Text), R.SpecifyDataSet))
             {
                 return;
             }
@@ -90,22 +90,22 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.WMI
             // Machine, domain, user and password are only required for a remote computer.
             if (this.rbRemote.IsChecked == true)
             {
-                if (!this.Validate(this.txtMachineName, !string.IsNullOrWhiteSpace(this.txtMachineName.Text), @R.SpecifyMachineName))
+                if (!this.Validate(this.txtMachineName, !string.IsNullOrWhiteSpace(this.txtMachineName.Text), R.SpecifyMachineName))
                 {
                     return;
                 }
 
-                if (!this.Validate(this.txtDomainName, !string.IsNullOrWhiteSpace(this.txtDomainName.Text), @R.SpecifyDomainName))
+                if (!this.Validate(this.txtDomainName, !string.IsNullOrWhiteSpace(this.txtDomainName.Text), R.SpecifyDomainName))
                 {
                     return;
                 }
 
-                if (!this.Validate(this.txtUsername, !string.IsNullOrWhiteSpace(this.txtUsername.Text), @R.SpecifyUsername))
+                if (!this.Validate(this.txtUsername, !string.IsNullOrWhiteSpace(this.txtUsername.Text), R.SpecifyUsername))
                 {
                     return;
                 }
 
-                if (!this.Validate(this.txtPassword, !string.IsNullOrWhiteSpace(this.txtPassword.Password), @R.SpecifyPassword))
+                if (!this.Validate(this.txtPassword, !string.IsNullOrWhiteSpace(this.txtPassword.Password), R.SpecifyPassword))
                 {
                     return;
                 }
