@@ -695,7 +695,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
             UINamespace_State = state.Searching;
             NamespaceStatus = "Namespace: ";
             bwcheckStatus();
-            bool b = GetWmiNameSpaces("root", e);
+            bool blnFinish = GetWmiNameSpaces("root", e);
             // The namespace passed in by the caller is preselected once enumeration finishes. The
             // bFire guard in SetMatchingIndex keeps that selection from triggering a class search,
             // because the constructor has already started bwClass for it.
@@ -703,7 +703,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
             gdNamespace_Cursor = "Arrow";
             UINamespace_State = state.Done;
             bwcheckStatus();
-            if (b)
+            if (blnFinish)
             {
                 NamespaceStatus = "Namespace: (" + Namespaces.Count + ")";
             }
@@ -1115,8 +1115,8 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                 ConnectServer(out Scope, Namespace);
                 // Every instance of the class is enumerated with no timeout of its own, and only
                 // the selected properties are read from each one.
-                string q = "select * from " + Class;
-                ManagementObjectSearcher Searcher = new ManagementObjectSearcher(Scope, new WqlObjectQuery(q));
+                string query = "select * from " + Class;
+                ManagementObjectSearcher Searcher = new ManagementObjectSearcher(Scope, new WqlObjectQuery(query));
                 ManagementObjectCollection Objs = Searcher.Get();
                 int cnt = 1;
                 List<ValueItem> TempList = new List<ValueItem>();
@@ -1235,18 +1235,18 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
             listview.Items.Filter =
                 delegate(object item)
                 {
-                    bool flag = true;
+                    bool matches = true;
                     if (String.IsNullOrWhiteSpace(textFilter))
-                        return flag;
+                        return matches;
 
                     string value = ((string)item).ToLower();
                     if (value != null)
                     {
-                        if (value.IndexOf(textFilter) < 0) flag = false;
+                        if (value.IndexOf(textFilter) < 0) matches = false;
                     }
                     else
-                        flag = false;
-                    return flag;
+                        matches = false;
+                    return matches;
                 };
         }
 
@@ -1257,20 +1257,20 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
             listview.Items.Filter =
                 delegate(object item)
                 {
-                    bool flag = true;
+                    bool matches = true;
                     if (String.IsNullOrWhiteSpace(textFilter))
-                        return flag;
+                        return matches;
 
                     // The value list holds ValueItem rather than string, which is why it needs
                     // this separate filter working on Child.
                     string value = ((ValueItem)item).Child.ToLower();
                     if (value != null)
                     {
-                        if (value.IndexOf(textFilter) < 0) flag = false;
+                        if (value.IndexOf(textFilter) < 0) matches = false;
                     }
                     else
-                        flag = false;
-                    return flag;
+                        matches = false;
+                    return matches;
                 };
         }
         #endregion Filtering
@@ -1378,12 +1378,12 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                 {
                     rk.SetValue("QueryBuilderHeight", this.Height);
                     rk.SetValue("QueryBuilderWidth", this.Width);
-                    rk.SetValue("QueryBuilderListNamespaceHeight", gridraw0.Height);
+                    rk.SetValue("QueryBuilderListNamespaceHeight", gridrow0.Height);
                     rk.SetValue("QueryBuilderListNamespaceWidth", gridcol0.Width);
                     rk.SetValue("QueryBuilderListClassWidth", gridcol1.Width);
                     rk.SetValue("QueryBuilderListPropertyWidth", gridcol2.Width);
                     rk.SetValue("QueryBuilderListValueWidth", gridcol3.Width);
-                    rk.SetValue("QueryBuilderWQLHeight", gridraw1.Height);
+                    rk.SetValue("QueryBuilderWQLHeight", gridrow1.Height);
                 }
             }
         }
@@ -1450,22 +1450,22 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                     {
                         if (oListNSheight.ToString() != "NaN")
                         {
-                            gridraw0.Height = (GridLength)gridLengthConvertor.ConvertFrom(oListNSheight);
+                            gridrow0.Height = (GridLength)gridLengthConvertor.ConvertFrom(oListNSheight);
                         }
                     }
                     if (oWQLheight != null)
                     {
                         if (oWQLheight.ToString() != "NaN")
                         {
-                            gridraw1.Height = (GridLength)gridLengthConvertor.ConvertFrom(oWQLheight);
+                            gridrow1.Height = (GridLength)gridLengthConvertor.ConvertFrom(oWQLheight);
                         }
                     }
                     // When the namespace height is missing or "NaN", every row and column goes
                     // back to the defaults, overriding any widths applied above.
                     if (oListNSheight == null || oListNSheight.ToString() == "NaN")
                     {
-                        gridraw0.Height = (GridLength)gridLengthConvertor.ConvertFromString("2.5*");
-                        gridraw1.Height = (GridLength)gridLengthConvertor.ConvertFromString("0.8*");
+                        gridrow0.Height = (GridLength)gridLengthConvertor.ConvertFromString("2.5*");
+                        gridrow1.Height = (GridLength)gridLengthConvertor.ConvertFromString("0.8*");
                         gridcol0.Width = (GridLength)gridLengthConvertor.ConvertFromString("*");
                         gridcol1.Width = (GridLength)gridLengthConvertor.ConvertFromString("*");
                         gridcol2.Width = (GridLength)gridLengthConvertor.ConvertFromString("*");
@@ -1476,8 +1476,8 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
             else
             {
                 GridLengthConverter gridLengthConvertor = new GridLengthConverter();
-                gridraw0.Height = (GridLength)gridLengthConvertor.ConvertFromString("2.5*");
-                gridraw1.Height = (GridLength)gridLengthConvertor.ConvertFromString("0.8*");
+                gridrow0.Height = (GridLength)gridLengthConvertor.ConvertFromString("2.5*");
+                gridrow1.Height = (GridLength)gridLengthConvertor.ConvertFromString("0.8*");
                 gridcol0.Width = (GridLength)gridLengthConvertor.ConvertFromString("*");
                 gridcol1.Width = (GridLength)gridLengthConvertor.ConvertFromString("*");
                 gridcol2.Width = (GridLength)gridLengthConvertor.ConvertFromString("*");

@@ -24,15 +24,15 @@ namespace BelveNex.Plugins.UI.WPF.Controls
             {
                 if (FileBrowserButtonClicked == null && FileChanged == null)
                     return;
-                FrameworkElementFactory grid = new FrameworkElementFactory(typeof(DockPanel));
+                FrameworkElementFactory panel = new FrameworkElementFactory(typeof(DockPanel));
                 FrameworkElementFactory button = new FrameworkElementFactory(typeof(Button));
                 button.SetValue(DockPanel.DockProperty, Dock.Right);
                 button.SetValue(ContentControl.ContentProperty, "...");
                 button.AddHandler(Button.ClickEvent, new RoutedEventHandler(delegate { Browse(); }));
-                grid.AppendChild(button);
+                panel.AppendChild(button);
                 FrameworkElementFactory host = new FrameworkElementFactory(typeof(ScrollViewer), "PART_ContentHost");
-                grid.AppendChild(host);
-                Template = new ControlTemplate(typeof(TextBox)) { VisualTree = grid };
+                panel.AppendChild(host);
+                Template = new ControlTemplate(typeof(TextBox)) { VisualTree = panel };
             };
         }
 
