@@ -74,7 +74,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Services
 
 			if (!this.Validate(cmbServiceName, !String.IsNullOrWhiteSpace(this.cmbServiceName.Text), R.SpecifyServiceName)) return;
 
-			if (rbRemote.IsChecked.GetValueOrDefault() == true)
+			if (rbRemote.IsChecked == true)
 			{
 				if (!this.Validate(txtMachineName, !String.IsNullOrWhiteSpace(txtMachineName.Text), R.SpecifyMachineName)) return;
 				if (!this.Validate(txtDomainName, !String.IsNullOrWhiteSpace(txtDomainName.Text), R.SpecifyDomainName)) return;
@@ -102,7 +102,7 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Activities.Services
 		/// </summary>
 		private void Locality_Toggled(object sender, RoutedEventArgs e)
 		{
-			bool isremote = rbRemote.IsChecked.GetValueOrDefault() == true;
+			bool isremote = rbRemote.IsChecked == true;
 
 			this.grRemote.IsEnabled = isremote;
 			this.cbShowDevices.IsEnabled = !isremote;
