@@ -1137,25 +1137,26 @@ namespace BelveNex.Plugins.SystemPlugin.UI.Controls
                     {
                         if (!bwValue.CancellationPending)
                         {
+                            object propValue = obj.GetPropertyValue(prop.ToString());
                             // Array-valued and null properties produce no ValueItem at all, so they
                             // never appear in the value list and cannot become a condition.
-                            if (obj.Properties[prop.ToString()].IsArray || obj.GetPropertyValue(prop.ToString()) == null)
+                            if (obj.Properties[prop.ToString()].IsArray || propValue == null)
                             {
                             }
                             else
                             {
-                                if (obj.GetPropertyValue(prop.ToString()) is string)
+                                if (propValue is string)
                                 {
                                     // String, date-time and reference values are quoted in single
                                     // quotes, with backslashes and quotes escaped as WQL wants;
                                     // other types are written bare.
-                                    string val = strDot + prop.ToString() + " = '" + obj.GetPropertyValue(prop.ToString()).ToString().TrimEnd().Replace("\\", "\\\\").Replace("'", "\\'") + "'";
+                                    string val = strDot + prop.ToString() + " = '" + propValue.ToString().TrimEnd().Replace("\\", "\\\\").Replace("'", "\\'") + "'";
                                     ValueItem VI = new ValueItem(val, parentitem);
                                     TempList.Add(VI);
                                 }
                                 else
                                 {
-                                    string val = strDot + prop.ToString() + " = " + obj.GetPropertyValue(prop.ToString()).ToString().TrimEnd();
+                                    string val = strDot + prop.ToString() + " = " + propValue.ToString().TrimEnd();
                                     ValueItem VI = new ValueItem(val, parentitem);
                                     TempList.Add(VI);
                                 }
